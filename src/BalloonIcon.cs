@@ -1,0 +1,8 @@
+using UnityEngine;
+
+/// <summary>
+/// Component with an empty body.
+/// </summary>
+public class BalloonIcon : MonoBehaviour
+{
+}

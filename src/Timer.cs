@@ -1,4 +1,5 @@
 using UnityEngine;
+using System.Collections;
 
 /// <summary>
 /// Round countdown shown as m:ss, with a tick in the final ten seconds of each minute and game over
@@ -127,12 +128,11 @@ public class Timer : MonoBehaviour
     {
         bonusTime = theTime;
         StopCoroutine( "IncrementBonus" );
-        // The coroutine is started by name, so it must be an IEnumerator for StartCoroutine to run
-        // it. Each new bonus stops the previous run.
+        // Each new bonus stops the previous run.
         StartCoroutine( "IncrementBonus", 4.0f );
     }
 
-    private void IncrementBonus(float theValue)
+    private IEnumerator IncrementBonus(float theValue)
     {
         if( timeLeft <= 60.0f && timerActive && !gameOver)
         {
@@ -141,6 +141,7 @@ public class Timer : MonoBehaviour
         }
         
         IncrementComplete();
+        yield break;
     }
     
     private void IncrementComplete()

@@ -9,7 +9,7 @@ public abstract class SceneTest : IDisposable
 {
     protected SceneTest() { Engine.Reset(); }
 
-    public void Dispose() { Engine.Reset(); }
+    public virtual void Dispose() { Engine.Reset(); }
 
     /// <summary>An inactive object, so inspector fields can be set before Awake, as a scene loads.</summary>
     protected static GameObject Inactive(string name, Transform parent = null)
@@ -18,6 +18,26 @@ public abstract class SceneTest : IDisposable
         go.SetActive(false);
         if (parent != null) go.transform.parent = parent;
         return go;
+    }
+
+    /// <summary>The classic mode's audio, voice-over and stage services, as the kitchen scene has them.</summary>
+    protected static AudioManager ClassicServices()
+    {
+        var go = new GameObject("Managers");
+        go.AddComponent<StateManager>();
+        go.AddComponent<VoiceOverVolumeController>();
+        dbManager.instance.messages.Clear();
+        return go.AddComponent<AudioManager>();
+    }
+
+    /// <summary>A sprite with a renderer and one animation of the given frames.</summary>
+    protected static PackedSprite Sprite(string name, int frames = 10)
+    {
+        GameObject go = new GameObject(name);
+        go.AddComponent<Renderer>();
+        PackedSprite sprite = go.AddComponent<PackedSprite>();
+        sprite.animations = new[] { new UVAnimation { name = "Talk", frameCount = frames, framerate = 30, loop = true } };
+        return sprite;
     }
 
     protected static AudioClip Clip(string name, float seconds)

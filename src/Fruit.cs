@@ -148,6 +148,8 @@ public partial class Fruit : MonoBehaviour {
 	
 	public void RecordKill() {
 		Kitchen.s_Instance.DisplayFieldScore( this.GetComponent<Scorable>().points );
+		if( myType == Type.Holiday && HolidayScore != null )
+			HolidayScore();
 		
 		iTween.StopByName("BreathingAg");
 		ResetFruit();
@@ -167,6 +169,8 @@ public partial class Fruit : MonoBehaviour {
 		GameObject go = new GameObject();
 		MoveToPosition goMTP = go.AddComponent<MoveToPosition>();
 		goMTP.Initialize(myParent.position, myParent.position + myParent.up * 5, 1f, false);
+		if( OnBalloonScore != null )
+			OnBalloonScore();
 	}
 	
 	public void BalloonEnterSilent() {

@@ -80,6 +80,8 @@ public partial class Kitchen : MonoBehaviour {
 	
 	public void OpenCabinetStart() {
 		this.GetComponent<Animation>().Play( "Open_NormalCabinet" );
+		if( BoardManager.CabinetOpened != null )
+			BoardManager.CabinetOpened();
 	}
 	
 	public void BuddyHit() {

@@ -64,7 +64,7 @@ public class Orange : MonoBehaviour
         CuttingBoard.FruitServed += FruitServed;
         BuddyCatch.OrangeBuddy += BuddyHit;
         Fruit.HolidayScore += HolidayScore;
-        Fruit.BalloonScore += BalloonScore;
+        Fruit.OnBalloonScore += BalloonScore;
         Balloon.BalloonEnter += BalloonEnter;
         BlenderBase.BlenderEnter += BlenderEnter;
         StateManager.BoardEnter += BoardEnter;
@@ -74,6 +74,7 @@ public class Orange : MonoBehaviour
         StateManager.PlayDialogAudio += PlayMistletoeAudio;
         NukoMicro.mouthMove += PlayOrangeAudio;
         BoardManager.CabinetOpened += CabinetOpened;
+        CuttingBoard.SquashServed += SquashServed;
         
     }
     
@@ -83,7 +84,7 @@ public class Orange : MonoBehaviour
         CuttingBoard.FruitServed -= FruitServed;
         BuddyCatch.OrangeBuddy -= BuddyHit;
         Fruit.HolidayScore -= HolidayScore;
-        Fruit.BalloonScore -= BalloonScore;
+        Fruit.OnBalloonScore -= BalloonScore;
         Balloon.BalloonEnter -= BalloonEnter;
         BlenderBase.BlenderEnter -= BlenderEnter;
         StateManager.BoardEnter -= BoardEnter;
@@ -93,6 +94,7 @@ public class Orange : MonoBehaviour
         StateManager.PlayDialogAudio -= PlayMistletoeAudio;
         NukoMicro.mouthMove -= PlayOrangeAudio;
         BoardManager.CabinetOpened -= CabinetOpened;
+        CuttingBoard.SquashServed -= SquashServed;
         
     }
     

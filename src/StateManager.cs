@@ -15,6 +15,15 @@ public class StateManager : MonoBehaviour
 	public static Action NewHS;
 	public static Action OrangeOutro;
 	
+	/// <summary>
+	/// The orange's dialog lines: the same event as the mistletoe's convo.
+	/// </summary>
+	public static Mistletoe.MistletoeAudioDelegate PlayDialogAudio
+	{
+		get { return Mistletoe.PlayMistletoeConvoAudio; }
+		set { Mistletoe.PlayMistletoeConvoAudio = value; }
+	}
+	
 	public const int LAST_STAGE = 5;
 	
 	private bool gameOver = false;

@@ -175,6 +175,8 @@ public class Stocking : MonoBehaviour {
     
     private void SystemShutdown()
     {
+        if( EndGamePlay != null )
+            EndGamePlay();
     }
     
     private void StartStockingGameplay( int spawnIndex )

@@ -6,14 +6,6 @@ using Xunit;
 
 public class ClassicServiceTests : SceneTest
 {
-    readonly List<string> heard = new List<string>();
-
-    public ClassicServiceTests() { Engine.SoundPlayed += Heard; }
-
-    void Heard(AudioSource s) { heard.Add(s.clip.name); }
-
-    public override void Dispose() { Engine.SoundPlayed -= Heard; base.Dispose(); }
-
     Timer NewTimer()
     {
         ClassicServices();
@@ -111,7 +103,7 @@ public class ClassicServiceTests : SceneTest
         GameObject go = Inactive("OrangeTalk");
         OrangeTalk talk = go.AddComponent<OrangeTalk>();
         talk.mySprite = Sprite("Mouth");
-        talk.voMyTalk = new[] { "Audio/Mistletoe", "Voice/OneSecond" };
+        talk.voMyTalk = new[] { "Audio/Mistletoe", "Voice/BuddyTalk" };
         go.SetActive(true);
         Engine.Frame(0.02f);
         Assert.Equal(0, ExternalPackageProgressStore.s_AdSpecificVOIndex);
@@ -120,7 +112,7 @@ public class ClassicServiceTests : SceneTest
         Engine.Run(0.1f);
         Assert.Null(AudioManager.VoiceAudio.clip);
         Engine.Run(0.2f);
-        Assert.Equal("OneSecond", AudioManager.VoiceAudio.clip.name);
+        Assert.Equal("BuddyTalk", AudioManager.VoiceAudio.clip.name);
         Assert.True(AudioManager.VoiceAudio.isPlaying);
         Assert.False(talk.mySprite.renderer.enabled);
         Engine.Run(1.1f);
@@ -134,7 +126,7 @@ public class ClassicServiceTests : SceneTest
         ClassicServices();
         MenuOrange menu = new GameObject("MenuOrange").AddComponent<MenuOrange>();
         menu.mySprite = Sprite("Mouth");
-        menu.voMyTalk = new[] { "Voice/OneSecond" };
+        menu.voMyTalk = new[] { "Voice/BuddyTalk" };
         menu.PlayVoice();
         Engine.Run(0.5f);
         Assert.True(menu.mySprite.isPlaying);
@@ -154,7 +146,7 @@ public class ClassicServiceTests : SceneTest
         go.AddComponent<Renderer>();
         ParadeFruit parade = go.AddComponent<ParadeFruit>();
         parade.mySprite = Sprite("Mouth");
-        parade.voMyTalk = new[] { "Voice/OneSecond" };
+        parade.voMyTalk = new[] { "Voice/BuddyTalk" };
         go.transform.localPosition = new Vector3(-6, 1, 2);
         Engine.Frame(0.02f);
         parade.StartMovement(go.transform.localPosition);
@@ -168,7 +160,7 @@ public class ClassicServiceTests : SceneTest
 
         parade.PlayVoice();
         Engine.Run(0.1f);
-        Assert.Equal("OneSecond", AudioManager.VoiceAudio.clip.name);
+        Assert.Equal("BuddyTalk", AudioManager.VoiceAudio.clip.name);
         Assert.True(AudioManager.VoiceAudio.isPlaying);
     }
 

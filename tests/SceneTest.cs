@@ -1,15 +1,28 @@
 using System;
+using System.Collections.Generic;
 using UnityEngine;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
-/// <summary>Each test starts on an empty scene at time zero.</summary>
+/// <summary>Each test starts on an empty scene at time zero; heard lists the clips played since.</summary>
 public abstract class SceneTest : IDisposable
 {
-    protected SceneTest() { Engine.Reset(); }
+    protected readonly List<string> heard = new List<string>();
 
-    public virtual void Dispose() { Engine.Reset(); }
+    protected SceneTest()
+    {
+        Engine.Reset();
+        Engine.SoundPlayed += Heard;
+    }
+
+    void Heard(AudioSource source) { heard.Add(source.clip.name); }
+
+    public void Dispose()
+    {
+        Engine.SoundPlayed -= Heard;
+        Engine.Reset();
+    }
 
     /// <summary>An inactive object, so inspector fields can be set before Awake, as a scene loads.</summary>
     protected static GameObject Inactive(string name, Transform parent = null)

@@ -1,0 +1,7 @@
+using UnityEngine;
+
+/// <summary>
+/// A splatter mark under the cutting board.
+/// </summary>
+public class BloodSpat : MonoBehaviour {
+}

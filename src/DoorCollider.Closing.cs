@@ -1,0 +1,16 @@
+using UnityEngine;
+using System.Collections;
+
+public partial class DoorCollider : MonoBehaviour {
+	/// <summary>
+	/// After the delay, the first close while active counts as a door hit and closes the cabinet.
+	/// </summary>
+	IEnumerator ClosingDelay( float delay ) {
+		yield return new WaitForSeconds( delay );
+		if( !isActive )
+			yield break;
+		isActive = false;
+		Kitchen.s_Instance.DoorHit();
+		Kitchen.s_Instance.CloseCabinetStart();
+	}
+}

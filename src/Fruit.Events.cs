@@ -1,0 +1,25 @@
+using UnityEngine;
+using System;
+using System.Collections;
+
+public partial class Fruit : MonoBehaviour {
+	public static Action HolidayScore;
+	public static Action OnBalloonScore;
+	
+	/// <summary>
+	/// The balloon drops after a second: its score shows and the fruit goes back to be dropped again.
+	/// </summary>
+	private IEnumerator BalloonDropDelay(int theScore) {
+		yield return new WaitForSeconds(1.0f);
+		BalloonScore(theScore);
+		ResetFruit();
+	}
+	
+	/// <summary>
+	/// The stocking is done with the fruit: it leaves the stocking and is reset.
+	/// </summary>
+	public void StocktingCatchComplete() {
+		transform.parent = myParent;
+		ResetFruit();
+	}
+}

@@ -1,0 +1,5 @@
+/// <summary>
+/// A wave of the balloon mode.
+/// </summary>
+public class Wave {
+}

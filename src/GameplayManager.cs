@@ -1,0 +1,7 @@
+/// <summary>
+/// Gameplay flags.
+/// </summary>
+public static class GameplayManager
+{
+    public static bool isTutorial;
+}

@@ -90,6 +90,7 @@ public class Mode_Zen_Fruit : MonoBehaviour
 
     public void Awake()
     {
+        myParent = transform.parent;
         mySprite.SetAnimation(0);
     }
 

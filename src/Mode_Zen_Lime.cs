@@ -64,6 +64,7 @@ public class Mode_Zen_Lime : MonoBehaviour
         // 0.7 ≈ 2.29.
         transform.localScale = new Vector3(1.6f / 0.7f, 3.0f / 0.7f, 1);
         moveActive = true;
+        currSpeed = 1.0f;
 
         transform.parent = myParentTrans;
 

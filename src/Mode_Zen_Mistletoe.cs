@@ -76,6 +76,7 @@ public partial class Mode_Zen_Mistletoe : MonoBehaviour
 	
 	void Awake()
     {
+        s_Instance = this;
         myTransform = GetComponent<Transform>();
         poofTransform = poof.transform;
         animPos = GetComponent<AnimatePosition>();

@@ -78,6 +78,7 @@ public partial class Mode_Zen_Orange : MonoBehaviour
     /// </summary>
     public void Awake()
     {
+        s_Instance = this;
         int temp = 0;
 
         //welcome fruit

@@ -89,7 +89,7 @@ public class ClassicKitchen
         return go;
     }
 
-    static GameObject Child(string name, GameObject parent)
+    internal static GameObject Child(string name, GameObject parent)
     {
         var go = new GameObject(name);
         go.transform.parent = parent.transform;

@@ -38,19 +38,19 @@ public class ZenKitchen
         fruitManager.talkHoliday = 6;
         controller.AddComponent<Mode_Zen_LimeRandomizer>().limeInterval = new float[] { 90, 120 };
         balloons = controller.AddComponent<Mode_Zen_BalloonManager>();
-        balloons.balloons = new[] { Child("Balloon0", controller), Child("Balloon1", controller) };
+        balloons.balloons = new[] { ClassicKitchen.Child("Balloon0", controller), ClassicKitchen.Child("Balloon1", controller) };
         foreach (GameObject b in balloons.balloons) b.SetActive(false);
-        kitchenProp = Child("Kitchen", controller);
+        kitchenProp = ClassicKitchen.Child("Kitchen", controller);
         kitchenProp.AddComponent<AudioSource>();
         zen.props = new[] { kitchenProp };
-        zen.tootsieSplatter = Child("TootsieSplatter", controller);
+        zen.tootsieSplatter = ClassicKitchen.Child("TootsieSplatter", controller);
         controller.SetActive(true);
 
         GameObject boardGO = Inactive("ZenBoard", null);
         board = boardGO.AddComponent<Mode_Zen_Board>();
-        board.squash = Child("ZenSquash", boardGO);
+        board.squash = ClassicKitchen.Child("ZenSquash", boardGO);
         board.squash.SetActive(false);
-        board.marshmallow = Child("Marshmallow", boardGO);
+        board.marshmallow = ClassicKitchen.Child("Marshmallow", boardGO);
         board.marshmallow.AddComponent<PackedSprite>();
         foreach (string name in new[] { "Apple", "Banana", "Cantaloupe", "Strawberry" }) fruit.Add(Fruit(name));
         board.fruit = fruit.ToArray();
@@ -58,7 +58,7 @@ public class ZenKitchen
         blender = blenderGO.AddComponent<Mode_Zen_Blender>();
         blender.myIngredient1 = Sprite("Ingredient1", blenderGO, 1);
         blender.myIngredient2 = Sprite("Ingredient2", blenderGO, 1);
-        blender.myIngredient2pos = Child("Ingredient2Pos", blenderGO).transform;
+        blender.myIngredient2pos = ClassicKitchen.Child("Ingredient2Pos", blenderGO).transform;
         blender.myIngredient2pos.localPosition = new Vector3(0.5f, 0.2f, 0);
 
         BuildOrange();
@@ -68,7 +68,7 @@ public class ZenKitchen
         GameObject row = Inactive("LimeRow", null);
         row.transform.position = new Vector3(-10, 0, 0);
         row.transform.localScale = new Vector3(0.02f, 0.02f, 0.02f);
-        lime = Child("Lime", row).AddComponent<Mode_Zen_Lime>();
+        lime = ClassicKitchen.Child("Lime", row).AddComponent<Mode_Zen_Lime>();
         lime.myParentTrans = row.transform;
         lime.middleRowZPos = 1;
         lime.backRowZPos = 2;
@@ -81,15 +81,8 @@ public class ZenKitchen
 
     static GameObject Inactive(string name, GameObject parent)
     {
-        GameObject go = parent == null ? new GameObject(name) : Child(name, parent);
+        GameObject go = parent == null ? new GameObject(name) : ClassicKitchen.Child(name, parent);
         go.SetActive(false);
-        return go;
-    }
-
-    static GameObject Child(string name, GameObject parent)
-    {
-        var go = new GameObject(name);
-        go.transform.parent = parent.transform;
         return go;
     }
 
@@ -107,7 +100,7 @@ public class ZenKitchen
 
     static PackedSprite Sprite(string name, GameObject parent, int animations)
     {
-        GameObject go = Child(name, parent);
+        GameObject go = ClassicKitchen.Child(name, parent);
         go.AddComponent<Renderer>();
         PackedSprite sprite = go.AddComponent<PackedSprite>();
         sprite.animations = new UVAnimation[animations];
@@ -170,10 +163,10 @@ public class ZenKitchen
         go.AddComponent<AudioSource>();
         go.AddComponent<AnimatePosition>().points = new[] { new Vector3(-2, 4, 0), new Vector3(2, 4, 0) };
         mistletoe = go.AddComponent<Mode_Zen_Mistletoe>();
-        GameObject poof = Child("MistletoePoof", go);
+        GameObject poof = ClassicKitchen.Child("MistletoePoof", go);
         poof.AddComponent<AudioSource>().clip = Line("Poof", 0.5f);
         mistletoe.poof = poof.AddComponent<ParticleSystem>();
-        mistletoe.meshRenderer = Child("MistletoeMesh", go).AddComponent<Renderer>();
+        mistletoe.meshRenderer = ClassicKitchen.Child("MistletoeMesh", go).AddComponent<Renderer>();
         mistletoe.meshRenderer.enabled = false;
         mistletoe.mySprite = Sprite("MistletoeSprite", go, 1);
         mistletoe.mySprite.color = new Color(1, 1, 1, 0);
@@ -190,20 +183,20 @@ public class ZenKitchen
         GameObject go = Inactive("ZenKitchen", null);
         kitchen = go.AddComponent<Mode_Zen_Kitchen>();
         kitchen.myAnim = go.AddComponent<Animation>();
-        kitchen.myBuddy = Child("Buddy", go);
+        kitchen.myBuddy = ClassicKitchen.Child("Buddy", go);
         kitchen.myBuddy.SetActive(false);
         kitchen.myBuddyAnim = Sprite("BuddySprite", go, 1);
-        kitchen.ventTrigger = Child("VentTrigger", go);
-        kitchen.ventFruitTarget = Child("VentFruitTarget", go).transform;
-        kitchen.ventSplatterLeft = Child("VentSplatterLeft", go).AddComponent<ParticleEmitter>();
+        kitchen.ventTrigger = ClassicKitchen.Child("VentTrigger", go);
+        kitchen.ventFruitTarget = ClassicKitchen.Child("VentFruitTarget", go).transform;
+        kitchen.ventSplatterLeft = ClassicKitchen.Child("VentSplatterLeft", go).AddComponent<ParticleEmitter>();
         kitchen.ventSplatterLeft.gameObject.AddComponent<ParticleRenderer>();
-        kitchen.ventSplatterRight = Child("VentSplatterRight", go).AddComponent<ParticleEmitter>();
+        kitchen.ventSplatterRight = ClassicKitchen.Child("VentSplatterRight", go).AddComponent<ParticleEmitter>();
         kitchen.ventSplatterRight.gameObject.AddComponent<ParticleRenderer>();
-        kitchen.fieldScoreGO = Child("FieldScore", go);
+        kitchen.fieldScoreGO = ClassicKitchen.Child("FieldScore", go);
         kitchen.fieldScore = kitchen.fieldScoreGO.AddComponent<SpriteText>();
-        kitchen.leftCabFieldScoreGO = Child("LeftCabFieldScore", go);
+        kitchen.leftCabFieldScoreGO = ClassicKitchen.Child("LeftCabFieldScore", go);
         kitchen.leftCabFieldScore = kitchen.leftCabFieldScoreGO.AddComponent<SpriteText>();
-        kitchen.rightCabFieldScoreGO = Child("RightCabFieldScore", go);
+        kitchen.rightCabFieldScoreGO = ClassicKitchen.Child("RightCabFieldScore", go);
         kitchen.rightCabFieldScore = kitchen.rightCabFieldScoreGO.AddComponent<SpriteText>();
     }
 
@@ -212,10 +205,10 @@ public class ZenKitchen
         GameObject go = Inactive("ZenMicrowave", null);
         microwave = go.AddComponent<Mode_Zen_Microwave>();
         microwave.myAnim = go.AddComponent<Animation>();
-        microwave.myTrigger = Child("MicroTrigger", go);
+        microwave.myTrigger = ClassicKitchen.Child("MicroTrigger", go);
         microwave.nukeButtonAnim = Sprite("NukeButton", go, 1);
-        microwave.blast = Child("Blast", go);
-        microwave.fruitPos = Child("MicroFruitPos", go).transform;
+        microwave.blast = ClassicKitchen.Child("Blast", go);
+        microwave.fruitPos = ClassicKitchen.Child("MicroFruitPos", go).transform;
         microwave.fruitPos.position = new Vector3(5, 0, 0);
         microwave.sfx_DoorOpen = Line("MicroDoorOpen", 0.3f);
         microwave.sfx_DoorClose = Line("MicroDoorClose", 0.4f);

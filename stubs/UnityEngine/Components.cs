@@ -45,7 +45,7 @@ namespace UnityEngine
         public void Stop() { playing = false; }
     }
 
-    public enum WrapMode { Default = 0, Once = 1, Loop = 2, ClampForever = 8 }
+    public enum WrapMode { Default = 0, ClampForever = 8 }
 
     public sealed class AnimationState
     {
@@ -60,12 +60,12 @@ namespace UnityEngine
 
         internal bool running
         {
-            get { return playing && (wrap == WrapMode.ClampForever || wrap == WrapMode.Loop || (Time.time - startTime) * speed < length); }
+            get { return playing && (wrap == WrapMode.ClampForever || (Time.time - startTime) * speed < length); }
         }
     }
 
     /// <summary>Clips are names with a length that the scene gives (AddClip); a played clip runs for
-    /// its length, or on without end under ClampForever or Loop.</summary>
+    /// its length, or on without end under ClampForever.</summary>
     public sealed class Animation : Behaviour
     {
         Dictionary<string, AnimationState> states = new Dictionary<string, AnimationState>();
@@ -204,9 +204,7 @@ namespace UnityEngine
 
     public sealed class ParticleSystem : Component
     {
-        public bool isPlaying { get; private set; }
-
-        public void Play() { isPlaying = true; }
+        public void Play() { }
     }
 
     public sealed class Camera : Behaviour

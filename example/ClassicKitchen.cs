@@ -215,6 +215,7 @@ public class ClassicKitchen
         ParticleEmitter emitter = Emitter(name, parent, x);
         AnimatePosition smash = emitter.gameObject.AddComponent<AnimatePosition>();
         smash.points = new[] { new Vector3(x, 4, 0), new Vector3(x, 0, 0) };
+        emitter.gameObject.SetActive(false);
         return emitter;
     }
 

@@ -30,15 +30,15 @@ public class AudioManager : MonoBehaviour {
 	}
 	
 	/// <summary>
-	/// Plays clip on the given 2D source; a null clip is loaded by name from the audio resources.
+	/// Plays clip once on the given 2D source; a null clip is loaded by name from the audio resources.
+	/// The flag that callers pass has no effect here.
 	/// </summary>
-	public static void Play2DAudio(AudioSource source, string clipName, AudioClip clip, bool loop) {
+	public static void Play2DAudio(AudioSource source, string clipName, AudioClip clip, bool flag) {
 		if( clip == null )
 			clip = Resources.Load(OnDemandRemoteResources.RESOURCE_PATH_AUDIO + clipName, typeof(AudioClip)) as AudioClip;
 		if( clip == null )
 			return;
 		source.clip = clip;
-		source.loop = loop;
 		source.Play();
 	}
 	

@@ -25,8 +25,7 @@ public class FPSMeter_script : MonoBehaviour {
 		if( timeleft <= 0.0f )
 		{
 			SpriteText mySpriteText = GetComponent<SpriteText>();
-			// The shown value is from the last frame only, not the accumulated average.
-			float fps = 1 / Time.deltaTime;
+			float fps = accum / frames;
 			int intFPS = (int)fps;
 			mySpriteText.Text = "FPS :: " + intFPS;
 			timeleft = updateInterval;

@@ -16,10 +16,11 @@ public partial class Fruit : MonoBehaviour {
 	}
 	
 	/// <summary>
-	/// The stocking is done with the fruit: it leaves the stocking and is reset.
+	/// The stocking is done with the fruit: it leaves the stocking, at its own scale again, and is reset.
 	/// </summary>
 	public void StocktingCatchComplete() {
 		transform.parent = myParent;
+		transform.localScale = myParent.localScale;
 		ResetFruit();
 	}
 }

@@ -15,7 +15,7 @@ public class Mode_Zen_NukeBlast : MonoBehaviour
     public States myState;
     public GameObject objWithRenderer;
     Material NukeMat;
-    float alphaTarget;
+    float alphaTarget = 1.0f;
     public float alphaBuffer;
     public float fadeInTime;
     public float fadeOutTime;
@@ -33,6 +33,7 @@ public class Mode_Zen_NukeBlast : MonoBehaviour
         if (NukeMat.color.a >= alphaTarget)
         {
             myState = States.FadeOut;
+            myFinishTime = Time.time;
         }
             
         // The Lerp factor is elapsed seconds, so the fade takes one second regardless of

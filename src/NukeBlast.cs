@@ -10,7 +10,7 @@ public class NukeBlast : MonoBehaviour {
     public GameObject objWithRenderer;
     
     private Material NukeMat;
-    private float alphaTarget = 0.0f;
+    private float alphaTarget = 1.0f;
     public float alphaBuffer = 0.05f;
     public float fadeInTime = 2.5f;
     public float fadeOutTime = 5f;
@@ -26,8 +26,6 @@ public class NukeBlast : MonoBehaviour {
 	
     private void FadeIn()
     {
-        // alphaTarget is never assigned above 0, so with the default alphaBuffer this test is
-        // false and FadeIn passes straight to FadeOut.
         float currAlpha = NukeMat.GetColor("_BorderColor").a;
         if( currAlpha < alphaTarget - alphaBuffer )
         {

@@ -412,8 +412,7 @@ public class Orange : MonoBehaviour
     
     private void PlayMistletoeAudio( int convoIndex, bool dispatchEvent )
     {
-        // All convo lines start after a 4-second delay, and convoIndex does not select the clip
-        // played here.
+        // All convo lines start after a 4-second delay.
         StartCoroutine( PlayMistletoeAudioCo( 4.0f, convoIndex, dispatchEvent ));
     }
 
@@ -476,7 +475,7 @@ public class Orange : MonoBehaviour
         mouthMove = true;
 		yield return new WaitForSeconds( theDelay );
                         
-		AudioManager.Play2DAudio( AudioManager.VoiceAudio, "MistletoeConvo", null, true );
+		AudioManager.Play2DAudio( AudioManager.VoiceAudio, "MistletoeConvo", voMistletoeInteraction[convoIndex], true );
         
         // Waits on the shared voice source, so another line started meanwhile extends this wait as
         // well.

@@ -40,13 +40,14 @@ public class Squash : MonoBehaviour
     }
 
     /// <summary>
-    /// The squash comes in along forward onto the board: the side's smash animation carries it, and
+    /// The squash comes in along forward onto the board: the side's smash, shown, carries it, and
     /// its end-of-smash line follows.
     /// </summary>
     public void StartSquash( GameObject board, ParticleEmitter emitter, Vector3 forward )
     {
         bool isLeftSide = emitter == cuttingBoard.squashParticleSystemLeft;
         transform.position = board.transform.position - forward;
+        emitter.gameObject.SetActiveRecursively( true );
         AnimatePosition smashAnim = emitter.GetComponent<AnimatePosition>();
         if ( smashAnim != null )
             smashAnim.MoveToPointByMeasure( smashAnim.points.Length - 1, 1.0f, TimingManager.SPECIAL_INTERVAL_QUARTER, () => PlaySmashEndClip( isLeftSide ) );

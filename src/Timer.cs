@@ -129,7 +129,7 @@ public class Timer : MonoBehaviour
         bonusTime = theTime;
         StopCoroutine( "IncrementBonus" );
         // Each new bonus stops the previous run.
-        StartCoroutine( "IncrementBonus", 4.0f );
+        StartCoroutine( "IncrementBonus", bonusTime );
     }
 
     private IEnumerator IncrementBonus(float theValue)
@@ -146,8 +146,6 @@ public class Timer : MonoBehaviour
     
     private void IncrementComplete()
     {
-        // This sets timeLeft to 60 whatever was added above.
-        timeLeft = 60.0f;
         bonusTime = 0.0f;
     }
     

@@ -50,17 +50,6 @@ public class ClassicKitchenTests : SceneTest
         Assert.Equal(new Color(0.9f, 0.2f, 0.1f), k.kitchen.ventSplatterLeft.GetComponent<ParticleRenderer>().sharedMaterial.GetColor("_TintColor"));
         Assert.Equal("Explosion_Vent_Right", heard[heard.Count - 1]);
 
-        k.kitchen.myState = 3;
-        k.kitchen.DoorHit();
-        Assert.False(Shaking);
-        k.kitchen.myState = 4;
-        k.kitchen.DoorHit();
-        Assert.True(Shaking);
-        k.cameras.CancelShake();
-        Engine.Frame(0.02f);
-        k.dishes.gameObject.SendMessage("OnCollisionEnter", new Collision());
-        Assert.True(Shaking);
-
         k.data.levelPoints = new[] { 0, 20 };
         ApplicationModel.SCORE = 0;
         k.kitchen.DisplayFieldScore(5);
@@ -119,10 +108,16 @@ public class ClassicKitchenTests : SceneTest
         k.board.OnTriggerEnter(solid);
         Assert.True(body.isKinematic);
 
+        int squashed = 0;
+        CuttingBoard.SquashEvent onSquash = () => squashed++;
+        CuttingBoard.SquashServed += onSquash;
         k.board.SantaSquashSystem.SetActiveRecursively(true);
         k.squash.StartSquash(k.board.gameObject, k.board.squashParticleSystemLeft, new Vector3(0, -1, 0));
+        Assert.True(k.board.squashParticleSystemLeft.gameObject.active);
         Engine.Run(2.5f);
+        CuttingBoard.SquashServed -= onSquash;
         Assert.Contains("SquashEnd4", heard);
+        Assert.Equal(1, squashed);
         k.board.GetComponent<CuttingBoard>().squashTimer.timeLimit = 0;
         CuttingBoard.FruitServed(9, Apple);
         Assert.Equal(0f, k.board.squashTimer.timeLimit);
@@ -246,7 +241,9 @@ public class ClassicKitchenTests : SceneTest
         Assert.Equal(new[] { "Mistletoe" }, heard);
         Assert.Equal(new[] { 1 }, starts);
         Engine.Run(4.1f);
-        Assert.Contains("MistletoeConvo", heard);
+        Assert.Contains("OrangeMistletoe2", heard);
+        Assert.Equal(0, completed);
+        Engine.Run(1f);
         Assert.Equal(1, completed);
 
         BoardManager.ShutdownSystem(1);
@@ -270,6 +267,7 @@ public class ClassicKitchenTests : SceneTest
         k.stocking.FruitReset();
         Assert.Equal("AppleHolder", Apple.transform.parent.name);
         Assert.True(Apple.transform.position == k.dropFruitPosition.transform.position);
+        Assert.Equal(1f, Apple.transform.localScale.x);
 
         for (int i = 0; i < 4; i++) k.stocking.StockingHit();
         Assert.Equal(1.32f, k.audio.audio3DConfig.minDistance, 4);
@@ -349,9 +347,9 @@ public class ClassicKitchenTests : SceneTest
         Orange.MistletoeAudioComplete += onComplete;
         heard.Clear();
         StateManager.PlayDialogAudio(5, true);
-        Engine.Run(4.1f);
+        Engine.Run(5.1f);
         Orange.MistletoeAudioComplete -= onComplete;
-        Assert.Contains("MistletoeConvo", heard);
+        Assert.Contains("OrangeMistletoe5", heard);
         Assert.Equal(1, completed);
 
         ApplicationModel.levelStage = StateManager.LAST_STAGE;
@@ -362,32 +360,32 @@ public class ClassicKitchenTests : SceneTest
         Engine.Run(0.3f);
         Assert.Equal("OrangeGameOver0", heard[0]);
         Engine.Run(4f);
-        Assert.Contains("MistletoeConvo", heard);
+        Assert.Contains("OrangeMistletoe8", heard);
     }
 
     [Fact]
     public void DishAndDoorCollisionsShakeTheCamera()
     {
         k.door.gameObject.SendMessage("OnCollisionEnter", new Collision());
+        k.door.gameObject.SendMessage("OnCollisionEnter", new Collision());
         Engine.Run(1.1f);
         Assert.False(Shaking);
         Assert.True(k.kitchen.GetComponent<Animation>().IsPlaying("Close_NormalCabinet"));
 
-        Engine.Reset();
-        var again = new ClassicKitchen();
-        Engine.Frame(0.02f);
-        again.kitchen.myState = 4;
-        again.door.gameObject.SendMessage("OnCollisionEnter", new Collision());
-        again.door.gameObject.SendMessage("OnCollisionEnter", new Collision());
-        Engine.Run(0.4f);
-        Assert.Null(again.camera.GetComponent<iTween>());
-        Engine.Run(0.65f);
-        Assert.NotNull(again.camera.GetComponent<iTween>());
-        again.cameras.CancelShake();
+        k.kitchen.OpenCabinetStart();
         Engine.Run(1f);
-        Assert.Null(again.camera.GetComponent<iTween>());
+        k.kitchen.myState = 4;
+        k.door.gameObject.SendMessage("OnCollisionEnter", new Collision());
+        Engine.Run(0.4f);
+        Assert.False(Shaking);
+        Engine.Run(0.65f);
+        Assert.True(Shaking);
+        Assert.True(k.kitchen.GetComponent<Animation>().IsPlaying("Close_NormalCabinet"));
+        k.cameras.CancelShake();
+        Engine.Run(1f);
+        Assert.False(Shaking);
 
-        again.dishes.gameObject.SendMessage("OnCollisionEnter", new Collision());
-        Assert.NotNull(again.camera.GetComponent<iTween>());
+        k.dishes.gameObject.SendMessage("OnCollisionEnter", new Collision());
+        Assert.True(Shaking);
     }
 }

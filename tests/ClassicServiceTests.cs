@@ -60,12 +60,15 @@ public class ClassicServiceTests : SceneTest
     }
 
     [Fact]
-    public void BonusTimeRunsIncrementBonus()
+    public void BonusTimeAddsItsSecondsUpToAMinute()
     {
         Timer timer = NewTimer();
         timer.StartTimer(30);
         Engine.Run(1f);
-        timer.BonusTime(4);
+        timer.BonusTime(5);
+        Engine.Run(0.2f);
+        Assert.Equal("0:33", timer.gameTimeHUD.Text);
+        timer.BonusTime(40);
         Engine.Run(0.2f);
         Assert.Equal("0:59", timer.gameTimeHUD.Text);
     }

@@ -61,30 +61,32 @@ public class EngineOnlyTests : SceneTest
     }
 
     [Fact]
-    public void NukeFlashesFadeBackToInactive()
+    public void NukeFlashesFadeInToFullThenOutToInactive()
     {
         GameObject flash = Inactive("Flash");
         var rend = flash.AddComponent<Renderer>();
-        rend.material.SetColor("_BorderColor", new Color(1, 1, 1, 1));
         var nuke = flash.AddComponent<NukeBlast>();
         nuke.objWithRenderer = flash;
         nuke.myState = NukeBlast.States.FadeIn;
         GameObject zenFlash = Inactive("ZenFlash");
         Material zenMat = zenFlash.AddComponent<Renderer>().material;
-        zenMat.color = new Color(1, 1, 1, 1);
         var zen = zenFlash.AddComponent<Mode_Zen_NukeBlast>();
         zen.myState = Mode_Zen_NukeBlast.States.FadeIn;
         flash.SetActive(true);
         zenFlash.SetActive(true);
 
-        Engine.Run(1f);
+        Engine.Run(1f, 0.1f);
+        Assert.Equal(1f, zenMat.color.a);
+        Engine.Run(0.4f, 0.1f);
         Assert.Equal(NukeBlast.States.FadeOut, nuke.myState);
-        float mid = rend.material.GetColor("_BorderColor").a;
-        Assert.InRange(mid, 0.01f, 0.99f);
+        Assert.InRange(rend.material.GetColor("_BorderColor").a, 0.95f, 1f);
+        Assert.Equal(Mode_Zen_NukeBlast.States.FadeOut, zen.myState);
+        Assert.InRange(zenMat.color.a, 0.6f, 0.8f);
+
+        Engine.Run(0.8f, 0.1f);
         Assert.Equal(Mode_Zen_NukeBlast.States.Inactive, zen.myState);
         Assert.Equal(0f, zenMat.color.a);
-
-        Engine.Run(6f);
+        Engine.Run(1.6f, 0.1f);
         Assert.Equal(NukeBlast.States.Inactive, nuke.myState);
         Assert.Equal(0f, rend.material.GetColor("_BorderColor").a);
     }

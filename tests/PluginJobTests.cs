@@ -29,14 +29,14 @@ public class PluginJobTests : SceneTest
     }
 
     [Fact]
-    public void FpsMeterShowsTheLastFrameEveryHalfSecond()
+    public void FpsMeterShowsTheIntervalsAverageEveryHalfSecond()
     {
         SpriteText text = Text("FPS");
         text.gameObject.AddComponent<FPSMeter_script>();
         Engine.Run(0.46f, 0.02f);
         Assert.Null(text.Text);
         Engine.Frame(0.04f);
-        Assert.Equal("FPS :: 25", text.Text);
+        Assert.Equal("FPS :: 48", text.Text);
     }
 
     [Fact]

@@ -18,7 +18,7 @@ namespace UnityEngine
     }
 
     /// <summary>Plays its clip for clip.length seconds of frame time; a looping clip goes on until
-    /// Stop (a zero-length clip ends at once).</summary>
+    /// Stop.</summary>
     public sealed class AudioSource : Behaviour
     {
         bool playing;
@@ -31,7 +31,7 @@ namespace UnityEngine
 
         public bool isPlaying
         {
-            get { return playing && clip != null && (loop ? clip.length > 0 : Time.time < startTime + clip.length); }
+            get { return playing && clip != null && (loop || Time.time < startTime + clip.length); }
         }
 
         public void Play()

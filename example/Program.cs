@@ -146,6 +146,7 @@ public static class Program
         z.zen.BeginFruitIntervals();
         int state = 0, score = 0;
         string rumble = null;
+        bool mistletoe = false, stocking = false;
         for (int second = 1; second <= 75; second++)
         {
             Run(1);
@@ -175,6 +176,8 @@ public static class Program
                 Say("a fruit smashes into the dishes");
                 z.kitchen.DishHit();
             }
+            if (z.mistletoe.meshRenderer.enabled != mistletoe) Say((mistletoe = !mistletoe) ? "the mistletoe is up" : "the mistletoe is gone");
+            if (z.stocking.gameObject.active != stocking) Say((stocking = !stocking) ? "the stocking comes out" : "the stocking is gone");
             if (z.kitchen.myState != state) Say("kitchen state " + (state = z.kitchen.myState));
             if (GamepadManager.lastRumble != rumble) Say("rumble " + (rumble = GamepadManager.lastRumble));
             if (z.zen.score != score) Say("score " + (score = z.zen.score));

@@ -33,7 +33,6 @@ public class ZenKitchen
         zen = controller.AddComponent<Mode_Zen>();
         utSimpleAudioManager audio = controller.AddComponent<utSimpleAudioManager>();
         fruitManager = controller.AddComponent<Mode_Zen_FruitManager>();
-        fruitManager.blenderCombos = new List<string> { "Apple", "Banana" };
         fruitManager.talkBuddy = 5;
         fruitManager.talkHoliday = 6;
         controller.AddComponent<Mode_Zen_LimeRandomizer>().limeInterval = new float[] { 90, 120 };

@@ -14,7 +14,7 @@ public static class FruitRandomizer
         AudioSource source = speaker.GetComponent<AudioSource>();
         if (!interrupt && source != null && source.isPlaying)
             return;
-        utSimpleAudioManager.instance.Speak(clip, speaker, 1.0f, delay, 1.0f, mouth);
+        utSimpleAudioManager.instance.Speak(clip, speaker, 1.0f, delay, 0.0f, 1.0f, 1.0f, mouth);
     }
 
     public static void FruitAudioManager(AudioClip clip, GameObject fruit, float level, float time)

@@ -27,7 +27,7 @@ public static class GamepadManager
         if (responses.Length == 0 || Array.IndexOf(excludedLayers, layer) >= 0)
             return layer;
         for (int i = 0; i < count; i++)
-            utSimpleAudioManager.instance.Speak(responses[UnityEngine.Random.Range(0, responses.Length)], fruit, volume, UnityEngine.Random.Range(0.0f, maxDelay), 1.0f, null);
+            utSimpleAudioManager.instance.Speak(responses[UnityEngine.Random.Range(0, responses.Length)], fruit, volume, UnityEngine.Random.Range(0.0f, maxDelay), 0.0f, 1.0f, 1.0f, null);
         return layer;
     }
 }

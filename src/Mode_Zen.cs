@@ -73,7 +73,8 @@ public class Mode_Zen : MonoBehaviour
     }
 
     /// <summary>
-    /// (Re)starts the fruit intervals: each flings the board's next free fruit and the orange talks.
+    /// (Re)starts the fruit intervals: each flings the board's next free fruit, which answers the
+    /// orange; with no fruit free the orange talks alone.
     /// </summary>
     public void BeginFruitIntervals()
     {
@@ -81,16 +82,21 @@ public class Mode_Zen : MonoBehaviour
             fruitTimer.Stop();
         fruitTimer = utContainer.AddIntervalTimer("Zen.FruitInterval", fruitInterval, true, (sender, e) =>
         {
-            TossWholeFruit();
-            if (PlayOrangumAudio != null)
+            GameObject fruit = TossWholeFruit();
+            if (fruit != null)
+            {
+                if (PlayOrangumAudioWithResponse != null)
+                    PlayOrangumAudioWithResponse(fruit);
+            }
+            else if (PlayOrangumAudio != null)
                 PlayOrangumAudio();
         });
     }
 
     /// <summary>
-    /// Flings the board's next free fruit, shown and solid again.
+    /// Flings the board's next free fruit, shown and solid again; null when none is free.
     /// </summary>
-    public void TossWholeFruit()
+    public GameObject TossWholeFruit()
     {
         foreach (Mode_Zen_Fruit fruit in Mode_Zen_Board.s_Instance.fruit)
         {
@@ -101,8 +107,9 @@ public class Mode_Zen : MonoBehaviour
             if (fruit.collider == null)
                 fruit.gameObject.AddComponent<BoxCollider>();
             fruit.Fling();
-            return;
+            return fruit.gameObject;
         }
+        return null;
     }
 
     public void SubscribeMistletoeDeath(Action onDeath)

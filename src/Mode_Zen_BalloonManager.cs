@@ -1,9 +1,10 @@
 using System.Collections;
+using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
-/// Zen mode's pool of balloons: a fruit takes one to hold, and the last one taken falls away and
-/// goes back to the pool.
+/// Zen mode's pool of balloons: a fruit takes one to hold, and the oldest one still held falls away
+/// and goes back to the pool.
 /// </summary>
 public class Mode_Zen_BalloonManager : MonoBehaviour
 {
@@ -11,7 +12,7 @@ public class Mode_Zen_BalloonManager : MonoBehaviour
 
     public GameObject[] balloons = new GameObject[0];
 
-    GameObject lastBalloon;
+    Queue<GameObject> heldBalloons = new Queue<GameObject>();
 
     void Awake()
     {
@@ -24,15 +25,16 @@ public class Mode_Zen_BalloonManager : MonoBehaviour
             if (!balloon.active)
             {
                 balloon.SetActive(true);
-                return lastBalloon = balloon;
+                heldBalloons.Enqueue(balloon);
+                return balloon;
             }
         return null;
     }
 
     public void BalloonFall()
     {
-        if (lastBalloon != null)
-            StartCoroutine(Fall(lastBalloon));
+        if (heldBalloons.Count > 0)
+            StartCoroutine(Fall(heldBalloons.Dequeue()));
     }
 
     IEnumerator Fall(GameObject balloon)

@@ -20,9 +20,14 @@ public class Mode_Zen_FruitManager : MonoBehaviour
 
     static readonly string[] fruitNames = { "Apple", "Banana", "Tomato", "Cantaloupe", "Pineapple", "Strawberry", "Holiday", "Figglecorn" };
 
+    /// <summary>
+    /// The combos to make are every fruit of the stage lists.
+    /// </summary>
     void Awake()
     {
         s_Instance = this;
+        foreach (string stage in stageFruit)
+            blenderCombos.AddRange(stage.Split(','));
     }
 
     public void GenerateStageFruitList()

@@ -208,6 +208,8 @@ public partial class Mode_Zen_Mistletoe : MonoBehaviour
 		utSimpleAudioManager.instance.PlayOneShot(voBehold[1], gameObject, gameObject.tag, 1.0f, 1.5f, 0.0f, 1.0f, 1.0f, false);
 
         GetComponent<AudioSource>().Stop();
+        if (dispatchComplete && EndGamePlay != null)
+            EndGamePlay();
         yield return null;
     }
 

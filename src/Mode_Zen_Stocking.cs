@@ -3,7 +3,7 @@ using UnityEngine;
 
 /// <summary>
 /// Zen mode's stocking: it comes out at one of its spawn points for its mistletoe and stays for a
-/// number of measures.
+/// number of measures, then tells its mistletoe.
 /// </summary>
 public class Mode_Zen_Stocking : MonoBehaviour
 {
@@ -18,12 +18,13 @@ public class Mode_Zen_Stocking : MonoBehaviour
     {
         gameObject.SetActive(true);
         StopAllCoroutines();
-        StartCoroutine(Hide(measures * TimingManager.SecPerMeasure));
+        StartCoroutine(Hide(owner, measures * TimingManager.SecPerMeasure));
     }
 
-    IEnumerator Hide(float seconds)
+    IEnumerator Hide(Mode_Zen_Mistletoe owner, float seconds)
     {
         yield return new WaitForSeconds(seconds);
         gameObject.SetActive(false);
+        owner.gameObject.SendMessage("StockingEndGamePlay");
     }
 }

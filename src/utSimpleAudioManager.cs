@@ -3,8 +3,8 @@ using UnityEngine;
 
 /// <summary>
 /// Zen mode's one-shot player: a clip, or a clip found by name (in its bank, or on a source of that
-/// name), plays on the given object's AudioSource with the given volume, delay and pitch. The
-/// engine here has no panning or doppler, so those two settings have no effect.
+/// name), plays on the given object's AudioSource with the given volume, delay, pan, pitch and
+/// doppler level.
 /// </summary>
 public class utSimpleAudioManager : MonoBehaviour
 {
@@ -28,35 +28,48 @@ public class utSimpleAudioManager : MonoBehaviour
     }
 
     /// <summary>
-    /// With moveMouth, the target's sprite talks while the clip plays.
+    /// With moveMouth, the target's sprite talks while the clip plays. The one-shot waits out its
+    /// delay before it takes the source, so a Stop of that source meanwhile does not cut it.
     /// </summary>
     public void PlayOneShot(AudioClip clip, GameObject target, string venue, float volume, float delay, float pan, float pitch, float dopplerLevel, bool moveMouth)
     {
         PackedSprite[] sprites = target != null && moveMouth ? target.transform.GetComponentsInChildren<PackedSprite>() : new PackedSprite[0];
-        Speak(clip, target, volume, delay, pitch, sprites.Length > 0 ? sprites[0] : null);
+        StartCoroutine(PlayAfter(delay, clip, target, volume, pan, pitch, dopplerLevel, sprites.Length > 0 ? sprites[0] : null));
     }
 
-    internal void Speak(AudioClip clip, GameObject target, float volume, float delay, float pitch, PackedSprite mouth)
+    IEnumerator PlayAfter(float delay, AudioClip clip, GameObject target, float volume, float pan, float pitch, float dopplerLevel, PackedSprite mouth)
+    {
+        if (delay > 0)
+            yield return new WaitForSeconds(delay);
+        Speak(clip, target, volume, 0.0f, pan, pitch, dopplerLevel, mouth);
+    }
+
+    /// <summary>
+    /// A speaker's line takes its source at the call and plays after the delay, so the speaker
+    /// counts as talking through the delay; the mouth, if any, talks while the line plays.
+    /// </summary>
+    public void Speak(AudioClip clip, GameObject target, float volume, float delay, float pan, float pitch, float dopplerLevel, PackedSprite mouth)
     {
         if (clip == null || target == null)
             return;
         AudioSource source = target.GetComponent<AudioSource>();
         if (source == null)
             source = target.AddComponent<AudioSource>();
-        StartCoroutine(Play(source, clip, volume, delay, pitch, mouth));
+        source.clip = clip;
+        source.volume = volume;
+        source.pan = pan;
+        source.pitch = pitch;
+        source.dopplerLevel = dopplerLevel;
+        source.loop = false;
+        source.PlayDelayed(delay);
+        if (mouth != null)
+            StartCoroutine(MoveMouth(source, clip, delay, mouth));
     }
 
-    IEnumerator Play(AudioSource source, AudioClip clip, float volume, float delay, float pitch, PackedSprite mouth)
+    IEnumerator MoveMouth(AudioSource source, AudioClip clip, float delay, PackedSprite mouth)
     {
         if (delay > 0)
             yield return new WaitForSeconds(delay);
-        source.clip = clip;
-        source.volume = volume;
-        source.pitch = pitch;
-        source.loop = false;
-        source.Play();
-        if (mouth == null)
-            yield break;
         mouth.PlayAnim();
         while (source.isPlaying && source.clip == clip)
             yield return null;

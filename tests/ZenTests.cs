@@ -107,10 +107,12 @@ public class ZenTests : SceneTest
         Assert.Same(Apple.transform, balloon.transform.parent);
         Assert.Equal(1, Badge(Badge_Zen.Balloon));
         Assert.Equal("BalloonHit-Suck", GamepadManager.lastRumble);
+        z.fruit[1].BalloonScore(5);
         Engine.Run(0.3f);
         Assert.NotSame(Apple.transform, balloon.transform.parent);
+        Assert.NotSame(z.fruit[1].transform, z.balloons.balloons[1].transform.parent);
         Engine.Run(1f);
-        Assert.False(balloon.active);
+        Assert.False(balloon.active || z.balloons.balloons[1].active);
 
         z.zen.score = 0;
         z.zen.balloonBonus = true;
@@ -196,6 +198,7 @@ public class ZenTests : SceneTest
         z.microwave.AddPower();
         Assert.False(z.zen.microON);
 
+        z.zen.TossWholeFruit();
         z.microwave.FruitCatch(z.fruit[3].gameObject);
         Assert.Equal(4, z.microwave.myState);
         z.microwave.FruitCatch(Apple.gameObject);
@@ -215,8 +218,11 @@ public class ZenTests : SceneTest
         Assert.Equal(0, z.microwave.myState);
         Assert.Equal(new[] { "MicroDoorClose", "MicroDoorClose" }, heard);
 
-        z.zen.TossWholeFruit();
+        z.microwave.OpenDoor();
         z.microwave.FruitCatch(Apple.gameObject);
+        Engine.Run(1.2f);
+        Assert.Equal(0, z.microwave.myState);
+
         z.microwave.SetMicroTimer();
         Engine.Run(0.1f);
         Assert.Equal(0, Apple.myState);
@@ -224,6 +230,9 @@ public class ZenTests : SceneTest
         Assert.Equal(10, Badge(Badge_Zen.Microwave));
         Engine.Run(1f);
         Assert.Contains("MicroCooking", heard);
+        z.microwave.OpenDoor();
+        Engine.Run(0.4f);
+        Assert.Equal(0, Apple.myState);
 
         z.zen.score = 0;
         Game.zenConfig = 1;
@@ -278,17 +287,21 @@ public class ZenTests : SceneTest
         Assert.InRange(Time.time, 10f, 70.1f);
         Assert.Equal(1f, z.mistletoe.mySprite.color.a);
         Assert.Contains("Poof", heard);
+        Assert.False(z.stocking.gameObject.active);
         Engine.Run(3f);
         Assert.Contains(heard, n => n.StartsWith("MistletoeConvo_"));
         Assert.Contains("Behold_After", heard);
-
-        Mode_Zen_Mistletoe.EndGamePlay();
         Assert.True(z.stocking.gameObject.active);
+        Assert.True(z.mistletoe.meshRenderer.enabled);
+        Assert.InRange(z.kitchenProp.GetComponent<AudioSource>().volume, 0.3f, 0.34f);
 
-        z.zen.NotifyMistletoeDeath();
+        Engine.Run(6f);
+        Assert.False(z.stocking.gameObject.active);
         Assert.False(z.mistletoe.meshRenderer.enabled);
         Assert.Equal(0f, z.mistletoe.mySprite.color.a);
         Assert.False(z.orange.GetComponent<AudioSource>().isPlaying);
+        Engine.Run(2.1f);
+        Assert.Equal(1f, z.kitchenProp.GetComponent<AudioSource>().volume);
     }
 
     [Fact]
@@ -297,11 +310,12 @@ public class ZenTests : SceneTest
         Assert.Equal(new[] { 0, 1, 2, 3, 4, 5, 6, 7 }, new[] { z.fruitManager.apple, z.fruitManager.banana, z.fruitManager.tomato, z.fruitManager.cantaloupe, z.fruitManager.pineapple, z.fruitManager.strawberry, z.fruitManager.holiday, z.fruitManager.figglecorn });
         Assert.Equal(4, z.fruitManager.talkPineapple);
 
+        new GameObject("Buddy").AddComponent<Mode_Zen_BonusBuddy>();
         Game.zenConfig = 3;
         z.orange.RSG(1);
         Assert.True(z.zen.doXplodeTomatoPart && z.zen.doXplodeCantaloupePart);
-        Assert.Equal("Tomato,Cantaloupe" + Mode_Zen_BonusBuddy.BuddyList(), z.fruitManager.fruitStageList[1]);
-        Assert.Equal(8, z.board.theRand.Count);
+        Assert.Equal("Tomato,Cantaloupe,Buddy", z.fruitManager.fruitStageList[1]);
+        Assert.Equal(9, z.board.theRand.Count);
         Assert.Equal(0, Badge(Badge_Zen.Combo));
         z.fruitManager.blenderCombos.Clear();
         Game.zenConfig = 0;
@@ -346,6 +360,26 @@ public class ZenTests : SceneTest
         Assert.Equal("Welcome_Tomato", heard[0]);
         Assert.Empty(z.zen.activeFruitLayers);
         Engine.Run(4.1f);
+        Assert.StartsWith("FruitReply_", heard[heard.Count - 1]);
+    }
+
+    [Fact]
+    public void FruitIntervalFlingsAFruitThatAnswersOnceTheOrangeHasSpoken()
+    {
+        z.zen.currFruitLayer = -1;
+        z.zen.fruitInterval = new float[] { 1, 1 };
+        z.zen.BeginFruitIntervals();
+        for (int i = 0; i < 60 && z.board.GetAllFruitOnBoard().Count == 0; i++) Engine.Frame(1f / 30f);
+        GameObject flung = z.board.GetAllFruitOnBoard()[0];
+        z.zen.fruitInterval = new float[] { 100, 100 };
+        z.zen.BeginFruitIntervals();
+        Assert.True(z.orange.GetComponent<AudioSource>().isPlaying);
+        Engine.Run(0.5f);
+        Assert.Equal(-1, z.zen.currFruitLayer);
+        Assert.StartsWith("Welcome_", heard[0]);
+        Engine.Run(0.7f);
+        Assert.Equal(flung.layer, z.zen.currFruitLayer);
+        Engine.Run(4f);
         Assert.StartsWith("FruitReply_", heard[heard.Count - 1]);
     }
 }

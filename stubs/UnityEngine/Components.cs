@@ -17,32 +17,43 @@ namespace UnityEngine
         }
     }
 
-    /// <summary>Plays its clip for clip.length seconds of frame time; a looping clip goes on until
-    /// Stop.</summary>
+    /// <summary>Plays its clip for clip.length seconds of frame time, from a delay if given (it counts
+    /// as playing through the delay); a looping clip goes on until Stop. Pan and doppler are plain
+    /// state.</summary>
     public sealed class AudioSource : Behaviour
     {
         bool playing;
-        float startTime;
+        internal float startTime;
 
         public AudioClip clip { get; set; }
         public bool loop { get; set; }
         public float pitch { get; set; } = 1;
         public float volume { get; set; } = 1;
+        public float pan { get; set; }
+        public float dopplerLevel { get; set; } = 1;
 
         public bool isPlaying
         {
             get { return playing && clip != null && (loop || Time.time < startTime + clip.length); }
         }
 
-        public void Play()
+        public void Play() { PlayDelayed(0); }
+
+        public void PlayDelayed(float delay)
         {
             if (clip == null) return;
             playing = true;
-            startTime = Time.time;
-            Engine.Heard(this);
+            startTime = Time.time + delay;
+            Engine.delayedSounds.Remove(this);
+            if (delay > 0) Engine.delayedSounds.Add(this);
+            else Engine.Heard(this);
         }
 
-        public void Stop() { playing = false; }
+        public void Stop()
+        {
+            playing = false;
+            Engine.delayedSounds.Remove(this);
+        }
     }
 
     public enum WrapMode { Default = 0, ClampForever = 8 }

@@ -14,10 +14,12 @@ namespace UnityEngine
         internal static readonly List<GameObject> scene = new List<GameObject>();
         internal static readonly List<Object> destroyQueue = new List<Object>();
         internal static readonly List<Coroutine> routines = new List<Coroutine>();
+        internal static readonly List<AudioSource> delayedSounds = new List<AudioSource>();
         internal static int frameCount;
         static readonly Dictionary<(Type, string), MethodInfo[]> methodCache = new Dictionary<(Type, string), MethodInfo[]>();
 
-        /// <summary>Raised whenever an AudioSource starts a clip, so the host can show what is heard.</summary>
+        /// <summary>Raised whenever an AudioSource starts a clip (a delayed one when its delay is over),
+        /// so the host can show what is heard.</summary>
         public static event Action<AudioSource> SoundPlayed;
 
         internal static void Heard(AudioSource source) { SoundPlayed?.Invoke(source); }
@@ -29,6 +31,8 @@ namespace UnityEngine
             frameCount++;
             Time.deltaTime = deltaTime;
             Time.time += deltaTime;
+            foreach (AudioSource a in delayedSounds.ToArray())
+                if (a.startTime <= Time.time + 0.0001f) { delayedSounds.Remove(a); Heard(a); }
             List<Behaviour> live = Behaviours();
             foreach (Behaviour b in live)
                 if (Runs(b) && !b.started) { b.started = true; Call(b, "Start"); }
@@ -60,6 +64,7 @@ namespace UnityEngine
             FinishDestroys();
             scene.Clear();
             routines.Clear();
+            delayedSounds.Clear();
             Time.time = 0;
             Time.deltaTime = 0;
             frameCount = 0;

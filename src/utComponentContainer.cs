@@ -5,16 +5,13 @@ using System;
 /// </summary>
 public class utComponentContainer
 {
-    readonly utUltimateTimer ultimateTimer;
-
-    utComponentContainer(utUltimateTimer ultimateTimer)
-    {
-        this.ultimateTimer = ultimateTimer;
-    }
+    public utUltimateTimer ultimateTimer;
 
     public static utComponentContainer GetContainer(utUltimateTimer ultimateTimer)
     {
-        return new utComponentContainer(ultimateTimer);
+        utComponentContainer container = new utComponentContainer();
+        container.ultimateTimer = ultimateTimer;
+        return container;
     }
 
     public utTimer AddTimer(string name, float delay, bool repeat, Action callback)
@@ -24,16 +21,22 @@ public class utComponentContainer
 
     public utTimer AddTimer(string name, float delay, bool repeat, bool ignorePause, Action callback)
     {
-        return ultimateTimer.Add(new utTimer(name, delay, repeat, ignorePause, callback));
+        utTimer timer = new utTimer(name, delay, repeat, ignorePause, callback);
+        ultimateTimer.timers.Add(timer);
+        return timer;
     }
 
     public utIntervalTimer AddIntervalTimer(string name, float[] interval, bool repeat, EventHandler<UltimateTimerEventArgs> onInterval)
     {
-        return ultimateTimer.Add(new utIntervalTimer(name, interval, repeat, true, onInterval, null));
+        utIntervalTimer timer = new utIntervalTimer(name, interval, repeat, true, onInterval, null);
+        ultimateTimer.timers.Add(timer);
+        return timer;
     }
 
     public utIntervalTimer AddIntervalTimer(string name, float[] interval, bool repeat, Action<int[]> onInterval, bool redraw)
     {
-        return ultimateTimer.Add(new utIntervalTimer(name, interval, repeat, redraw, null, onInterval));
+        utIntervalTimer timer = new utIntervalTimer(name, interval, repeat, redraw, null, onInterval);
+        ultimateTimer.timers.Add(timer);
+        return timer;
     }
 }

@@ -7,12 +7,12 @@ using UnityEngine;
 /// </summary>
 public class utIntervalTimer : utTimer
 {
-    readonly float[] bounds;
-    readonly bool redraw;
-    readonly EventHandler<UltimateTimerEventArgs> onInterval;
-    readonly Action<int[]> onIndexes;
+    public float[] bounds;
+    public bool redraw;
+    public EventHandler<UltimateTimerEventArgs> onInterval;
+    public Action<int[]> onIndexes;
 
-    internal utIntervalTimer(string name, float[] bounds, bool repeat, bool redraw, EventHandler<UltimateTimerEventArgs> onInterval, Action<int[]> onIndexes)
+    public utIntervalTimer(string name, float[] bounds, bool repeat, bool redraw, EventHandler<UltimateTimerEventArgs> onInterval, Action<int[]> onIndexes)
         : base(name, UnityEngine.Random.Range(bounds[0], bounds[1]), repeat, false, null)
     {
         this.bounds = bounds;
@@ -22,15 +22,14 @@ public class utIntervalTimer : utTimer
     }
 
     /// <summary>
-    /// The event handler gets the timer's name and how often it fired; the index callback gets the
-    /// indexes of the interval's bounds.
+    /// The index callback gets the indexes of the interval's bounds.
     /// </summary>
     protected override void Fire()
     {
         if (redraw)
-            Delay = UnityEngine.Random.Range(bounds[0], bounds[1]);
+            delay = UnityEngine.Random.Range(bounds[0], bounds[1]);
         if (onInterval != null)
-            onInterval(this, new UltimateTimerEventArgs(name, count));
+            onInterval(this, new UltimateTimerEventArgs());
         if (onIndexes != null)
         {
             int[] indexes = new int[bounds.Length];

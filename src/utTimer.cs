@@ -8,26 +8,24 @@ using UnityEngine;
 /// </summary>
 public class utTimer
 {
-    public readonly string name;
-    readonly bool repeat;
-    readonly bool ignorePause;
-    readonly Action callback;
-    readonly List<KeyValuePair<float, string[]>> music = new List<KeyValuePair<float, string[]>>();
-    internal float remaining;
-    internal bool done;
-    internal int count;
+    public string name;
+    public float delay;
+    public float remaining;
+    public bool repeat;
+    public bool ignorePause;
+    public bool done;
+    public Action callback;
+    List<KeyValuePair<float, string[]>> music = new List<KeyValuePair<float, string[]>>();
 
     public utTimer(string name, float delay, bool repeat, bool ignorePause, Action callback)
     {
         this.name = name;
+        this.delay = delay;
+        remaining = delay;
         this.repeat = repeat;
         this.ignorePause = ignorePause;
         this.callback = callback;
-        remaining = delay;
-        Delay = delay;
     }
-
-    protected float Delay { get; set; }
 
     /// <summary>
     /// When the timer fires, the clip of that name plays on the object of that name after the delay.
@@ -42,19 +40,18 @@ public class utTimer
         done = true;
     }
 
-    internal void Tick(float deltaTime)
+    public void Tick(float deltaTime)
     {
         if (done || (Game.Pause && !ignorePause))
             return;
         remaining -= deltaTime;
         if (remaining > 0)
             return;
-        count++;
         foreach (KeyValuePair<float, string[]> m in music)
             utSimpleAudioManager.instance.PlayOneShot(m.Value[0], GameObject.Find(m.Value[1]), SoundVenue.Zen, 1.0f, m.Key);
         Fire();
         if (repeat)
-            remaining += Delay;
+            remaining += delay;
         else
             done = true;
     }

@@ -6,17 +6,11 @@ using UnityEngine;
 /// </summary>
 public class utUltimateTimer : MonoBehaviour
 {
-    internal readonly List<utTimer> timers = new List<utTimer>();
+    public List<utTimer> timers = new List<utTimer>();
 
     public void AddTimer(utUltimateTimerData data)
     {
-        Add(new utTimer(data.name, data.delay, false, false, data.callback));
-    }
-
-    internal T Add<T>(T timer) where T : utTimer
-    {
-        timers.Add(timer);
-        return timer;
+        timers.Add(new utTimer(data.name, data.delay, false, false, data.callback));
     }
 
     void Update()

@@ -12,7 +12,7 @@ public static class utUtils
     public static void AddUniqueTimer(utUltimateTimer ultimateTimer, string name, float delay, bool repeat, Action callback)
     {
         if (!ultimateTimer.timers.Exists(t => t.name == name && !t.done))
-            ultimateTimer.Add(new utTimer(name, delay, repeat, false, callback));
+            ultimateTimer.timers.Add(new utTimer(name, delay, repeat, false, callback));
     }
 
     /// <summary>

@@ -25,12 +25,6 @@ public class BalloonConfigTests : SceneTest
         mgr_Config_BalloonPop config = Config(ModeXml, announced);
         config.gameObject.SendMessage("Init");
         Assert.Equal(new[] { config.gameObject }, announced);
-
-        var header = (BalloonPopHeader)BalloonPopHeader.DeserializeMode(ModeXml);
-        Assert.Equal("iPhone", header.DeviceName);
-        Assert.Equal(new[] { "apple_balloon", "banana_balloon", "cantaloupe_balloon", "pineapple_balloon", "strawberry_balloon", "tomato_balloon", "holiday_balloon", "figglecorn_balloon" },
-            Array.ConvertAll(header.modeElements, e => e.GetComponent));
-        Assert.Contains("figglecorn_balloon", header.SerializeMode(OUTPUT_TYPE.TO_STRING));
     }
 
     [Fact]

@@ -381,8 +381,7 @@ public class ClassicKitchenTests : SceneTest
         Engine.Run(0.65f);
         Assert.True(Shaking);
         Assert.True(k.kitchen.GetComponent<Animation>().IsPlaying("Close_NormalCabinet"));
-        k.cameras.CancelShake();
-        Engine.Run(1f);
+        Engine.Run(1.1f);
         Assert.False(Shaking);
 
         k.dishes.gameObject.SendMessage("OnCollisionEnter", new Collision());

@@ -37,7 +37,6 @@ public class EngineOnlyTests : SceneTest
         var serving = board.AddComponent<ServingBoard>();
         board.SetActive(true);
 
-        serving.TimerExpired();
         serving.Init();
         Assert.False(box.enabled);
 
@@ -58,6 +57,13 @@ public class EngineOnlyTests : SceneTest
         serving.GameOver();
         Engine.Frame(0.02f);
         Assert.False(fruit);
+
+        var late = new GameObject("Banana");
+        serving.LoadFruit(late);
+        serving.TimerExpired();
+        Engine.Frame(0.02f);
+        Assert.False(late);
+        Assert.False(box.enabled);
     }
 
     [Fact]

@@ -149,9 +149,6 @@ public class PluginJobTests : SceneTest
         raise(manager);
         Engine.Run(1f);
         Assert.Equal(1f, fruitVoice.volume);
-
-        parents(manager, null, null);
-        lower(manager);
     }
 
     [Fact]

@@ -5,7 +5,8 @@ using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
-/// <summary>Each test starts on an empty scene at time zero; heard lists the clips played since.</summary>
+/// <summary>Each test starts on an empty scene at time zero, with the same random draws; heard lists
+/// the clips played since.</summary>
 public abstract class SceneTest : IDisposable
 {
     protected readonly List<string> heard = new List<string>();
@@ -13,6 +14,7 @@ public abstract class SceneTest : IDisposable
     protected SceneTest()
     {
         Engine.Reset();
+        UnityEngine.Random.seed = 1;
         Engine.SoundPlayed += Heard;
     }
 

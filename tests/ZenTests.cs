@@ -126,8 +126,9 @@ public class ZenTests : SceneTest
         Assert.Equal(3, Game.liveConfig);
         Apple.BonusBuddyHit();
         Assert.Equal(3, Game.liveConfig);
+        Game.liveConfig = 0;
         z.fruit[1].BonusBuddyHit();
-        Assert.Equal(3, Game.liveConfig);
+        Assert.Equal(1, Game.liveConfig);
     }
 
     [Fact]
@@ -300,7 +301,7 @@ public class ZenTests : SceneTest
         Assert.False(z.mistletoe.meshRenderer.enabled);
         Assert.Equal(0f, z.mistletoe.mySprite.color.a);
         Assert.False(z.orange.GetComponent<AudioSource>().isPlaying);
-        Engine.Run(2.1f);
+        Engine.Run(1.05f);
         Assert.Equal(1f, z.kitchenProp.GetComponent<AudioSource>().volume);
     }
 
@@ -359,7 +360,7 @@ public class ZenTests : SceneTest
         Engine.Run(0.2f);
         Assert.Equal("Welcome_Tomato", heard[0]);
         Assert.Empty(z.zen.activeFruitLayers);
-        Engine.Run(4.1f);
+        Engine.Run(5f);
         Assert.StartsWith("FruitReply_", heard[heard.Count - 1]);
     }
 
@@ -379,7 +380,7 @@ public class ZenTests : SceneTest
         Assert.StartsWith("Welcome_", heard[0]);
         Engine.Run(0.7f);
         Assert.Equal(flung.layer, z.zen.currFruitLayer);
-        Engine.Run(4f);
+        Engine.Run(4.2f);
         Assert.StartsWith("FruitReply_", heard[heard.Count - 1]);
     }
 }

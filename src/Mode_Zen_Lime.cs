@@ -114,6 +114,7 @@ public class Mode_Zen_Lime : MonoBehaviour
         else if (currSpeed <= 0.0f)
         {
             GamepadManager.VibrateRumble("LimeSlow");
+            moveActive = false;
         }
 
         // This uses world x, while the 2100 limit above uses local x.

@@ -89,10 +89,9 @@ public partial class Mode_Zen_Mistletoe : MonoBehaviour
 
     private void StartMistletoeGamePlay(int[] validSpawnIndexes)
     {
-        // This first picks a valid index, then a random value below it; Range(0, n) with ints
-        // excludes n, so picking index 0 always gives 0.
-        mistletoeSpawnIndex = UnityEngine.Random.Range(0, validSpawnIndexes[UnityEngine.Random.Range(0, validSpawnIndexes.Length)]);
-        stockingSpawnIndex = UnityEngine.Random.Range(0, validSpawnIndexes[UnityEngine.Random.Range(0, validSpawnIndexes.Length)]);
+        // Each picks one of the valid indexes at random.
+        mistletoeSpawnIndex = validSpawnIndexes[UnityEngine.Random.Range(0, validSpawnIndexes.Length)];
+        stockingSpawnIndex = validSpawnIndexes[UnityEngine.Random.Range(0, validSpawnIndexes.Length)];
 
         stocking.SetSpawnIndex(stockingSpawnIndex);
         SpawnMistletoe();

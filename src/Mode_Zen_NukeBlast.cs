@@ -36,9 +36,8 @@ public class Mode_Zen_NukeBlast : MonoBehaviour
             myFinishTime = Time.time;
         }
             
-        // The Lerp factor is elapsed seconds, so the fade takes one second regardless of
-        // fadeInTime.
-        NukeMat.color = Color.Lerp(new Color(1, 1, 1, 0), new Color(1, 1, 1, alphaTarget), Time.time - myStartTime);
+        // The fade takes fadeInTime seconds from the last frame the flash was inactive.
+        NukeMat.color = Color.Lerp(new Color(1, 1, 1, 0), new Color(1, 1, 1, alphaTarget), (Time.time - myStartTime) / fadeInTime);
     }
 
     void FadeOut()
@@ -51,7 +50,7 @@ public class Mode_Zen_NukeBlast : MonoBehaviour
             NukeMat.color = new Color(1, 1, 1, 0);
         }
 
-        NukeMat.color = Color.Lerp(new Color(1, 1, 1, alphaTarget), new Color(1, 1, 1, 0), Time.time - myFinishTime);
+        NukeMat.color = Color.Lerp(new Color(1, 1, 1, alphaTarget), new Color(1, 1, 1, 0), (Time.time - myFinishTime) / fadeOutTime);
     }
 
     void Paused()
@@ -75,6 +74,10 @@ public class Mode_Zen_NukeBlast : MonoBehaviour
         else if (myState == States.FadeOut)  
         {
             FadeOut();
+        }
+        else
+        {
+            myStartTime = Time.time;
         }
 	}
 }

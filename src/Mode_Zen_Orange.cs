@@ -169,7 +169,8 @@ public partial class Mode_Zen_Orange : MonoBehaviour
                 fruitResponse = false;
             }
 
-            if (fruitToRespond != null)
+            // The replying fruit's layer leaves the list once, when its reply starts.
+            if (fruitToRespond != null && !fruitResponse)
             {
                 if (Mode_Zen.s_Instance.activeFruitLayers.Contains(fruitToRespond.gameObject.layer))
                 {
@@ -179,9 +180,9 @@ public partial class Mode_Zen_Orange : MonoBehaviour
                 {
                     for (int i = 0; i < Mode_Zen.s_Instance.activeFruitLayers.Count; i++)
                     {
-                        if (Mode_Zen.s_Instance.activeFruitLayers[Mode_Zen.s_Instance.activeFruitLayers.LastIndexOf(fruitToRespond.gameObject.layer)] == fruitToRespond.gameObject.layer)
+                        if (Mode_Zen.s_Instance.activeFruitLayers[i] == fruitToRespond.gameObject.layer)
                         {
-                            Mode_Zen.s_Instance.activeFruitLayers.RemoveAt(Mode_Zen.s_Instance.activeFruitLayers.LastIndexOf(fruitToRespond.gameObject.layer));
+                            Mode_Zen.s_Instance.activeFruitLayers.RemoveAt(i);
                             break;
                         }
                     }
@@ -235,7 +236,7 @@ public partial class Mode_Zen_Orange : MonoBehaviour
         Mode_Zen_FruitManager.s_Instance.GenerateRSGFruit("Zen");
 
         // This runs once; it drops the first random fruit when it equals one of the last two after
-        // a differing entry, and returns early, which skips the combo check.
+        // a differing entry.
         while (true)
         {
             for (int i = 0; i < Mode_Zen_Board.s_Instance.theRand.Count; i++)
@@ -247,7 +248,7 @@ public partial class Mode_Zen_Orange : MonoBehaviour
 
                         Mode_Zen_Board.s_Instance.theRand.RemoveAt(0);
                         Mode_Zen_Board.s_Instance.theFruitName.RemoveAt(0);
-                        return;
+                        break;
                     }
 
                     break;

@@ -77,23 +77,25 @@ public class EngineOnlyTests : SceneTest
         GameObject zenFlash = Inactive("ZenFlash");
         Material zenMat = zenFlash.AddComponent<Renderer>().material;
         var zen = zenFlash.AddComponent<Mode_Zen_NukeBlast>();
-        zen.myState = Mode_Zen_NukeBlast.States.FadeIn;
+        zen.fadeInTime = 2f;
+        zen.fadeOutTime = 1f;
         flash.SetActive(true);
         zenFlash.SetActive(true);
 
         Engine.Run(1f, 0.1f);
-        Assert.Equal(1f, zenMat.color.a);
+        zen.myState = Mode_Zen_NukeBlast.States.FadeIn;
         Engine.Run(0.4f, 0.1f);
         Assert.Equal(NukeBlast.States.FadeOut, nuke.myState);
         Assert.InRange(rend.material.GetColor("_BorderColor").a, 0.95f, 1f);
-        Assert.Equal(Mode_Zen_NukeBlast.States.FadeOut, zen.myState);
-        Assert.InRange(zenMat.color.a, 0.6f, 0.8f);
+        Assert.InRange(zenMat.color.a, 0.15f, 0.25f);
 
-        Engine.Run(0.8f, 0.1f);
-        Assert.Equal(Mode_Zen_NukeBlast.States.Inactive, zen.myState);
-        Assert.Equal(0f, zenMat.color.a);
-        Engine.Run(1.6f, 0.1f);
+        Engine.Run(2.4f, 0.1f);
         Assert.Equal(NukeBlast.States.Inactive, nuke.myState);
         Assert.Equal(0f, rend.material.GetColor("_BorderColor").a);
+        Assert.Equal(Mode_Zen_NukeBlast.States.FadeOut, zen.myState);
+        Assert.InRange(zenMat.color.a, 0.25f, 0.45f);
+        Engine.Run(0.6f, 0.1f);
+        Assert.Equal(Mode_Zen_NukeBlast.States.Inactive, zen.myState);
+        Assert.Equal(0f, zenMat.color.a);
     }
 }

@@ -265,7 +265,9 @@ public class ZenTests : SceneTest
         Engine.Run(1f);
         Assert.Equal(stopped, lime.localPosition.x);
 
-        z.lime.myParentTrans.position = new Vector3(10, 0, 0);
+        z.lime.EnqueueLime(1);
+        Engine.Run(0.7f);
+        z.lime.myParentTrans.position = new Vector3(1000, 0, 0);
         Engine.Frame(0.02f);
         Assert.True(lime.localPosition == new Vector3(-135, 0, 300));
 
@@ -303,6 +305,9 @@ public class ZenTests : SceneTest
         Assert.False(z.orange.GetComponent<AudioSource>().isPlaying);
         Engine.Run(1.05f);
         Assert.Equal(1f, z.kitchenProp.GetComponent<AudioSource>().volume);
+
+        z.mistletoe.gameObject.SendMessage("StartMistletoeGamePlay", new[] { 1 });
+        Assert.True(z.stocking.transform.localPosition == new Vector3(3, 2, 0));
     }
 
     [Fact]
@@ -355,13 +360,26 @@ public class ZenTests : SceneTest
         Assert.StartsWith("Welcome_", heard[0]);
 
         heard.Clear();
+        int layer = Apple.gameObject.layer;
+        z.zen.activeFruitLayers.Add(layer);
         z.orange.FruitServed(2, Apple.gameObject);
-        Assert.Equal(new[] { Apple.gameObject.layer }, z.zen.activeFruitLayers);
         Engine.Run(0.2f);
         Assert.Equal("Welcome_Tomato", heard[0]);
-        Assert.Empty(z.zen.activeFruitLayers);
+        Assert.Equal(new[] { layer, layer }, z.zen.activeFruitLayers);
         Engine.Run(5f);
         Assert.StartsWith("FruitReply_", heard[heard.Count - 1]);
+        Assert.Equal(new[] { layer }, z.zen.activeFruitLayers);
+
+        var errors = new System.IO.StringWriter();
+        System.IO.TextWriter console = Console.Error;
+        Console.SetError(errors);
+        z.orange.FruitServed(2, Apple.gameObject);
+        Apple.CupHit("Cup1");
+        Apple.CupHit("Cup2");
+        Apple.CupHit("Cup3");
+        Engine.Run(2f);
+        Console.SetError(console);
+        Assert.Equal("", errors.ToString());
     }
 
     [Fact]

@@ -183,6 +183,7 @@ public partial class Fruit : MonoBehaviour {
 	
 	public void BalloonEnterSpeak() {
 		MoveToPosition goMTP = myParent.GetComponent<MoveToPosition>();
+		goMTP.MoveToDone -= BalloonEnterSilent;
 		goMTP.MoveToDone += BalloonEnterSilent;
 	}
 	
@@ -193,7 +194,7 @@ public partial class Fruit : MonoBehaviour {
 	public void PlayFruitWelcomeResponse() {
 		// myState cycles through the responses and wraps to 0 after the last.
 		string hitSoundFilePath = OnDemandRemoteResources.RESOURCE_PATH_AUDIO + voWelcomeResponse[myState];
-		currAudioClip = Resources.LoadAssetAtPath(hitSoundFilePath, typeof(AudioClip)) as AudioClip;
+		currAudioClip = Resources.Load(hitSoundFilePath, typeof(AudioClip)) as AudioClip;
 		AudioManager.s_Instance.Play(currAudioClip, transform.position);
 		myState++;
 		if( myState >= voWelcomeResponse.Length ) {

@@ -126,7 +126,7 @@ public partial class Kitchen : MonoBehaviour {
 			if( currFruit.transform.parent.position == ventFruitTarget.parent.position ) {
 				this.GetComponent<Animation>().Play( "Open_VentCabinet" );
 				ventOpen = true;
-				AudioManager.s_Instance.Play ( Resources.LoadAssetAtPath("Audio/Vent_Open", typeof(AudioClip)) as AudioClip, transform.position);
+				AudioManager.s_Instance.Play ( Resources.Load("Audio/Vent_Open", typeof(AudioClip)) as AudioClip, transform.position);
 			}
 		}
 	}
@@ -144,7 +144,7 @@ public partial class Kitchen : MonoBehaviour {
 			hitSoundFilePath = OnDemandRemoteResources.RESOURCE_PATH_AUDIO + "Explosion_Vent_Left";
 			// Both emitters share one material tint set to the current fruit's color.
 			matVentSplatter.SetColor("_TintColor", gameManager.currFruit.GetComponent<Scorable>().myFruit.ballColor);
-			currAudioClip = Resources.LoadAssetAtPath(hitSoundFilePath, typeof(AudioClip)) as AudioClip;
+			currAudioClip = Resources.Load(hitSoundFilePath, typeof(AudioClip)) as AudioClip;
 			AudioManager.s_Instance.Play(currAudioClip, transform.position);
 			myEmitter = ventSplatterLeft;
 		}
@@ -152,7 +152,7 @@ public partial class Kitchen : MonoBehaviour {
 		{	
 			hitSoundFilePath = OnDemandRemoteResources.RESOURCE_PATH_AUDIO + "Explosion_Vent_Right";
 			matVentSplatter.SetColor("_TintColor", gameManager.currFruit.GetComponent<Scorable>().myFruit.ballColor);
-			currAudioClip = Resources.LoadAssetAtPath(hitSoundFilePath, typeof(AudioClip)) as AudioClip;
+			currAudioClip = Resources.Load(hitSoundFilePath, typeof(AudioClip)) as AudioClip;
 			AudioManager.s_Instance.Play(currAudioClip, transform.position);
 			myEmitter = ventSplatterRight;
 		}
@@ -163,7 +163,7 @@ public partial class Kitchen : MonoBehaviour {
 	
 	public void CloseVentStart() {
 		ventOpen = false;
-		AudioManager.s_Instance.Play ( Resources.LoadAssetAtPath("Audio/Vent_Close", typeof(AudioClip)) as AudioClip, transform.position);
+		AudioManager.s_Instance.Play ( Resources.Load("Audio/Vent_Close", typeof(AudioClip)) as AudioClip, transform.position);
 		
 	}
 	

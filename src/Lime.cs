@@ -19,7 +19,7 @@ public class Lime : MonoBehaviour {
 	
 	private void Awake()
 	{
-		sfx_LimeHit = Resources.LoadAssetAtPath("Audio/Lime_Bounce_IvyHedge", typeof(AudioClip)) as AudioClip;
+		sfx_LimeHit = Resources.Load("Audio/Lime_Bounce_IvyHedge", typeof(AudioClip)) as AudioClip;
 	}
 	
 	// Use this for initialization

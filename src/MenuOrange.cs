@@ -15,7 +15,7 @@ public class MenuOrange : MonoBehaviour {
 	
 	public void PlayVoice() {
 		// A random clip path; voMyTalk must be non-empty.
-		currAudioClip = Resources.LoadAssetAtPath(voMyTalk[Random.Range(0, voMyTalk.Length)], typeof(AudioClip)) as AudioClip;
+		currAudioClip = Resources.Load(voMyTalk[Random.Range(0, voMyTalk.Length)], typeof(AudioClip)) as AudioClip;
 		AudioManager.s_Instance.Play(currAudioClip, transform.position);
 		
 	}

@@ -133,8 +133,8 @@ public partial class Microwave : MonoBehaviour {
 			
 			myTrigger.SetActiveRecursively( false );
 			
-			// Microwave_Plate must exist in the scene or this throws.
-			if ( GameObject.Find("Microwave_Plate").activeInHierarchy) {
+			// Find sees only active objects, so a hidden or missing Microwave_Plate takes the else.
+			if ( GameObject.Find("Microwave_Plate") != null ) {
 				myAnim.Play( "MicroWaveCookFruitOld" );
 			} else {
 				myAnim.Play( "MicroWaveCookFruit" );

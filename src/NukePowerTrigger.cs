@@ -2,8 +2,8 @@ using UnityEngine;
 using System.Collections;
 
 /// <summary>
-/// Sends the micro-out animation on any trigger entry and fires NukeBomb.nukeBombUsed 6 seconds
-/// later.
+/// Sends the micro-out animation on the first trigger entry and fires NukeBomb.nukeBombUsed 6
+/// seconds later.
 /// </summary>
 public class NukePowerTrigger : MonoBehaviour {
     
@@ -13,12 +13,12 @@ public class NukePowerTrigger : MonoBehaviour {
 	
     void OnTriggerEnter( Collider other)
     {
+       if( !isActive )
+           return;
        isActive = false; 
        micro.animation.Stop();
        micro.animation.wrapMode = WrapMode.ClampForever;
        micro.animation.Play("NukeMicroOut");
-       // isActive is not checked, so each entry during those 6 seconds queues another delayed
-       // nukeBombUsed call.
        StartCoroutine( EmptyPowerTrigger( 6f ) );
     }
     

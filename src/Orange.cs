@@ -118,15 +118,14 @@ public class Orange : MonoBehaviour
                 mySprite.SetFrame( 1 );
                 break;
             case 1:
-                // The float is truncated, so Range(7,8) almost always gives 7. The other cases
-                // likewise settle on 3 and 5.
-                mySprite.SetFrame( (int)Random.Range( 7.0f, 8.0f ) );
+                // Each case alternates between its two mouth frames: 7 or 8, 3 or 4, 5 or 6.
+                mySprite.SetFrame( Random.Range( 7, 9 ) );
                 break;
             case 2:
-                mySprite.SetFrame( (int)Random.Range( 3.0f, 4.0f ) );
+                mySprite.SetFrame( Random.Range( 3, 5 ) );
                 break;
             case 3:
-                mySprite.SetFrame( (int)Random.Range( 5.0f, 6.0f ) );
+                mySprite.SetFrame( Random.Range( 5, 7 ) );
                 break;
         }
     }
@@ -310,9 +309,8 @@ public class Orange : MonoBehaviour
         switch( theFruit )
         {
             default :
-				// The float range is truncated to an int, so the last clip is almost never chosen.
-				// An empty array gives index -1 and throws.
-				currAudioClip = voStockingEnter[(int)Random.Range( 0.0f, voStockingEnter.Length - 1.0f)];
+				// Any clip may be chosen. An empty array throws.
+				currAudioClip = voStockingEnter[Random.Range( 0, voStockingEnter.Length )];
                 PlayOrangeAudio();
                 int rndOrangeVt = Random.Range( 0, 2 );    
                 if ( isBank == true )
@@ -344,7 +342,7 @@ public class Orange : MonoBehaviour
                 break;
             default:
                 // Any buddy other than 1 reuses the stocking-enter clips.
-                currAudioClip = voStockingEnter[(int)Random.Range( 0.0f, voStockingEnter.Length - 1.0f)];
+                currAudioClip = voStockingEnter[Random.Range( 0, voStockingEnter.Length )];
                 PlayOrangeAudio();
                 break;
         }

@@ -56,11 +56,10 @@ public class OrangeTalk : MonoBehaviour
 		}
 		if ( mouthMove == true )
         {
-            // Only frames 7 and 8 are replaced, with 3 or 4. Without braces the renderer-hide line
-            // below runs on every talking frame.
+            // Only frames 7 and 8 are replaced, with 3 or 4; the sprite stays shown while talking.
             if ( mySprite.CurrentAnimationFrame == 7 || mySprite.CurrentAnimationFrame == 8 )
                 mySprite.SetFrame( (int)Random.Range( 3.0f, 4.9f ) );
-            		mySprite.renderer.enabled = false;
+            		mySprite.renderer.enabled = true;
         }
         else
         {

@@ -85,8 +85,7 @@ public class Results : MonoBehaviour
     {
         // The post uses the displayed score text, so DisplayResults must run first.
         string tOne = string.Format( "I scored {0} points in Monkey Drama. #MonkeyDrama", gameScore.Text);
-        // twitterActive is already true after login, so TwitterPost's guard will skip the
-        // coroutine that resets it.
+        // twitterActive stays true until TwitterPost's coroutine or a failure resets it.
         if( !twitterActive )
             twitterActive = true;
         Singleton<Sharing>.Instance().postOnTwitter( tOne );
@@ -102,7 +101,7 @@ public class Results : MonoBehaviour
     
     public void TwitterPost()
     {
-        if( !twitterActive )
+        if( twitterActive )
         {
             twitterActive = true;
             StartCoroutine( _twitterPost() );

@@ -28,9 +28,8 @@ public class Squash : MonoBehaviour
             // bound 29.9 lets 29 be picked.
             if ( mySprite.CurrentAnimationFrame == 17 || mySprite.CurrentAnimationFrame == 18 || mySprite.CurrentAnimationFrame == 19 || mySprite.CurrentAnimationFrame == 20 || mySprite.CurrentAnimationFrame == 21 || mySprite.CurrentAnimationFrame == 22 || mySprite.CurrentAnimationFrame == 23 || mySprite.CurrentAnimationFrame == 24 || mySprite.CurrentAnimationFrame == 25 || mySprite.CurrentAnimationFrame == 26 || mySprite.CurrentAnimationFrame == 27 || mySprite.CurrentAnimationFrame == 28 || mySprite.CurrentAnimationFrame == 29 )
                 mySprite.SetFrame( Mathf.FloorToInt( UnityEngine.Random.Range( 17.0f, 29.9f ) ) );
-                // Without braces this line runs on every talking frame, so the sprite stays hidden
-                // while talking.
-                mySprite.renderer.enabled = false;
+                // The sprite stays shown while talking.
+                mySprite.renderer.enabled = true;
         }
         else
         {

@@ -12,10 +12,12 @@ public class VentCollider : MonoBehaviour
     
     void OnCollisionEnter( Collision other )
     {
-        // isActive is cleared only after the delay, so collisions within that 0.5 s each start
-        // another coroutine.
+        // isActive is cleared at once, so collisions within the 0.5 s delay start nothing more.
         if ( isActive == true )
+        {
+            isActive = false;
             StartCoroutine( VentScore( 0.5f ) );
+        }
     }
     
     private IEnumerator VentScore( float theDelay )

@@ -129,7 +129,7 @@ public class ClassicKitchenTests : SceneTest
         k.squash.PlaySmashEndClip(false);
         Engine.Run(0.3f);
         Assert.Equal(new[] { "SquashEnd5" }, heard);
-        Assert.False(k.squash.mySprite.renderer.enabled);
+        Assert.True(k.squash.mySprite.renderer.enabled);
         Engine.Run(1f);
         Assert.True(k.squash.mySprite.renderer.enabled);
         Assert.Equal(0, k.squash.mySprite.CurrentAnimationFrame);
@@ -173,6 +173,10 @@ public class ClassicKitchenTests : SceneTest
         Assert.False(k.microwave.blast.active);
         Assert.Equal("LimeStageLoop", GameObject.Find("LimeCollider").transform.parent.name);
         Assert.Contains("ShowMasterPlate", dbManager.instance.messages);
+
+        GameObject.Find("Microwave_Plate").SetActive(false);
+        k.microwave.CookFruit();
+        Assert.True(anim.IsPlaying("MicroWaveCookFruit"));
     }
 
     [Fact]

@@ -117,7 +117,7 @@ public class ClassicServiceTests : SceneTest
         Engine.Run(0.2f);
         Assert.Equal("BuddyTalk", AudioManager.VoiceAudio.clip.name);
         Assert.True(AudioManager.VoiceAudio.isPlaying);
-        Assert.False(talk.mySprite.renderer.enabled);
+        Assert.True(talk.mySprite.renderer.enabled);
         Engine.Run(1.1f);
         Assert.True(talk.mySprite.renderer.enabled);
         Assert.Equal(1, talk.mySprite.CurrentAnimationFrame);
@@ -216,6 +216,7 @@ public class ClassicServiceTests : SceneTest
         NukeBomb.nukeBombUsed += nuke;
         power.gameObject.SendMessage("OnTriggerEnter", otherCollider);
         Assert.True(microAnim.IsPlaying("NukeMicroOut"));
+        power.gameObject.SendMessage("OnTriggerEnter", otherCollider);
         Engine.Run(5.9f);
         Assert.Equal(0, used);
         Engine.Run(0.2f);

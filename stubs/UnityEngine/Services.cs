@@ -66,8 +66,6 @@ namespace UnityEngine
             return null;
         }
 
-        public static Object LoadAssetAtPath(string assetPath, Type type) { return Load(assetPath, type); }
-
         // A RIFF WAV: the length is the data chunk's size over the format's bytes per second.
         static AudioClip Wave(string name, byte[] bytes)
         {

@@ -328,10 +328,10 @@ public partial class CuttingBoard : MonoBehaviour {
 		if( chopObject )
 		{
 			// The chop animation starts before the clone is moved to killPosition.
-			GameObject goGO = Instantiate(chopObject) as GameObject;
-			FruitChop goFC = goGO.GetComponent<FruitChop>();
-			goFC.DoChopAnim();
-			goGO.transform.position = killPosition.transform.position;
+			GameObject chopClone = Instantiate(chopObject) as GameObject;
+			FruitChop fruitChop = chopClone.GetComponent<FruitChop>();
+			fruitChop.DoChopAnim();
+			chopClone.transform.position = killPosition.transform.position;
 		}
 	}
 	

@@ -94,13 +94,13 @@ public partial class Kitchen : MonoBehaviour {
 	}
 	
 	public void BuddyStart() {
-		string animName = "";
+		string clipName = "";
 		GameObject currFruit = gameManager.currFruit;
 		
 		if ( currFruit != null ) {
-			animName = currFruit.GetComponent<Scorable>().myFruit.VoTalk[myState];	
+			clipName = currFruit.GetComponent<Scorable>().myFruit.VoTalk[myState];	
 			
-			AudioManager.s_Instance.Play(animName, transform.position);
+			AudioManager.s_Instance.Play(clipName, transform.position);
 				
 			myBuddy.SetActiveRecursively( true );
 			myBuddyAnim.PlayAnim( aniBuddyTalk[myState] );

@@ -82,18 +82,18 @@ public class Mode_Zen_Lime : MonoBehaviour
         Transform[] siblingLimes = myParentTrans.GetComponentsInChildren<Transform>(false);
 
         // Default to placing at 0, 
-        float lastDimay = 0f;
+        float lastXPos = 0f;
         foreach (Transform siblingLime in siblingLimes)
         {
             if (siblingLime.gameObject != gameObject)
             {
                 // be careful, the first iteration in this loop is the parent itself ..why, aint got a clue.. 
-                lastDimay = Math.Max(lastDimay, siblingLime.localPosition.x);
+                lastXPos = Math.Max(lastXPos, siblingLime.localPosition.x);
             }
         }
 
         // Add lime width, and start to right of last lime.
-        transform.localPosition = new Vector3(lastDimay + 35, middleRowZPos, 400);
+        transform.localPosition = new Vector3(lastXPos + 35, middleRowZPos, 400);
     }
 
     private void PlaceOnBackRow()

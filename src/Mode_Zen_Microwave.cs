@@ -178,11 +178,11 @@ public partial class Mode_Zen_Microwave : MonoBehaviour
     
     public void CookFruit()
     {
-        Mode_Zen_Fruit temp = myFruit.GetComponent<Mode_Zen_Fruit>();
+        Mode_Zen_Fruit cookedFruit = myFruit.GetComponent<Mode_Zen_Fruit>();
         myFruit.SendMessage("MicroKill", fruitPos);
         // The badge counts the fruit's score for the current config, read before MicroKill resets
         // the fruit.
-        Badge_Manager.myZenBadges.UpdateCount(Badge_Zen.Microwave, temp.myScoreBasedOnConfig[Game.zenConfig]);
+        Badge_Manager.myZenBadges.UpdateCount(Badge_Zen.Microwave, cookedFruit.myScoreBasedOnConfig[Game.zenConfig]);
     }
 
     public void ScoreNuke(int nukeMultiplier)

@@ -79,73 +79,73 @@ public partial class Mode_Zen_Orange : MonoBehaviour
     public void Awake()
     {
         s_Instance = this;
-        int temp = 0;
+        int clipIndex = 0;
 
         //welcome fruit
-        while (temp < voFruitWelcome.Length)
+        while (clipIndex < voFruitWelcome.Length)
         {
-            switch (FindLocalizedOrange(voFruitWelcome[temp].name)) {
+            switch (FindLocalizedOrange(voFruitWelcome[clipIndex].name)) {
                 case 0:
-                    Mode_Zen_FruitManager.s_Instance.apple = temp;
+                    Mode_Zen_FruitManager.s_Instance.apple = clipIndex;
                     break;
                 case 1:
-                    Mode_Zen_FruitManager.s_Instance.banana = temp;
+                    Mode_Zen_FruitManager.s_Instance.banana = clipIndex;
                     break;
                 case 2:
-                    Mode_Zen_FruitManager.s_Instance.tomato = temp;
+                    Mode_Zen_FruitManager.s_Instance.tomato = clipIndex;
                     break;
                 case 3:
-                    Mode_Zen_FruitManager.s_Instance.cantaloupe = temp;
+                    Mode_Zen_FruitManager.s_Instance.cantaloupe = clipIndex;
                     break;
                 case 4:
-                    Mode_Zen_FruitManager.s_Instance.pineapple = temp;
+                    Mode_Zen_FruitManager.s_Instance.pineapple = clipIndex;
                     break;
                 case 5:
-                    Mode_Zen_FruitManager.s_Instance.strawberry = temp;
+                    Mode_Zen_FruitManager.s_Instance.strawberry = clipIndex;
                     break;
                 case 6:
-                    Mode_Zen_FruitManager.s_Instance.holiday = temp;
+                    Mode_Zen_FruitManager.s_Instance.holiday = clipIndex;
                     break;
                 case 7:
-                    Mode_Zen_FruitManager.s_Instance.figglecorn = temp;
+                    Mode_Zen_FruitManager.s_Instance.figglecorn = clipIndex;
                     break;
             }
-            temp++;
+            clipIndex++;
         }
 
-        temp = 0;
+        clipIndex = 0;
 
         //buddy talk
-        while (temp < voBuddyTalk.Length)
+        while (clipIndex < voBuddyTalk.Length)
         {
-            switch (FindLocalizedOrange(voBuddyTalk[temp].name))
+            switch (FindLocalizedOrange(voBuddyTalk[clipIndex].name))
             {
                 case 0:
-                    Mode_Zen_FruitManager.s_Instance.talkApple = temp;
+                    Mode_Zen_FruitManager.s_Instance.talkApple = clipIndex;
                     break;
                 case 1:
-                    Mode_Zen_FruitManager.s_Instance.talkBanana = temp;
+                    Mode_Zen_FruitManager.s_Instance.talkBanana = clipIndex;
                     break;
                 case 2:
-                    Mode_Zen_FruitManager.s_Instance.talkTomato = temp;
+                    Mode_Zen_FruitManager.s_Instance.talkTomato = clipIndex;
                     break;
                 case 3:
-                    Mode_Zen_FruitManager.s_Instance.talkCantaloupe = temp;
+                    Mode_Zen_FruitManager.s_Instance.talkCantaloupe = clipIndex;
                     break;
                 case 4:
-                    Mode_Zen_FruitManager.s_Instance.talkPineapple = temp;
+                    Mode_Zen_FruitManager.s_Instance.talkPineapple = clipIndex;
                     break;
                 case 5:
-                    Mode_Zen_FruitManager.s_Instance.talkStrawberry = temp;
+                    Mode_Zen_FruitManager.s_Instance.talkStrawberry = clipIndex;
                     break;
                 case 6:
-                    Mode_Zen_FruitManager.s_Instance.talkHoliday = temp;
+                    Mode_Zen_FruitManager.s_Instance.talkHoliday = clipIndex;
                     break;
                 case 7:
-                    Mode_Zen_FruitManager.s_Instance.talkFigglecorn = temp;
+                    Mode_Zen_FruitManager.s_Instance.talkFigglecorn = clipIndex;
                     break;
             }
-            temp++;
+            clipIndex++;
         }
     }
 

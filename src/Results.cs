@@ -84,11 +84,11 @@ public class Results : MonoBehaviour
     public void TwitterLogin( string textOne, string textTwo )
     {
         // The post uses the displayed score text, so DisplayResults must run first.
-        string tOne = string.Format( "I scored {0} points in Monkey Drama. #MonkeyDrama", gameScore.Text);
+        string tweetText = string.Format( "I scored {0} points in Monkey Drama. #MonkeyDrama", gameScore.Text);
         // twitterActive stays true until TwitterPost's coroutine or a failure resets it.
         if( !twitterActive )
             twitterActive = true;
-        Singleton<Sharing>.Instance().postOnTwitter( tOne );
+        Singleton<Sharing>.Instance().postOnTwitter( tweetText );
     }
     
     public void TwitterLoginFailed( string theError )
@@ -126,7 +126,7 @@ public class Results : MonoBehaviour
     //POSTING TO FACEBOOK
     public void FBButton()
     {
-        string tgoal = string.Format( "I scored {0} points in Monkey Drama!", gameScore.Text);
+        string postText = string.Format( "I scored {0} points in Monkey Drama!", gameScore.Text);
             if( !facebookActive )
                 facebookActive = true;
 
@@ -135,7 +135,7 @@ public class Results : MonoBehaviour
             Singleton<Sharing>.Instance().postOnFacebookDialog(  "Monkey Drama",
                                         "http://www.studio.example/images/game_icon.png",
                                         "SandBox External Image Back Link",
-                                        tgoal,
+                                        postText,
                                         "http://www.publisher.example/games/monkey-drama/",
                                         "This is a facebook post message",
                                         "Check out Monkey Drama" );

@@ -16,10 +16,7 @@ public class mgr_Audio_Zen : MonoBehaviour {
 		s_Instance = this;
 	}
 
-	/// <summary>
-	/// The parameter is named config here but theLevel in the other audio managers.
-	/// </summary>
-	public void PlayTheme(int config) {
+	public void PlayTheme(int theLevel) {
 	}
 	
 	public void FadeOutTheme() {

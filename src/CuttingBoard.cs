@@ -175,9 +175,8 @@ public partial class CuttingBoard : MonoBehaviour {
 			mySpriteLeft.collider.enabled = false;
 		}
 		
-		// The position is stored as the kitchen state; the parse round-trip yields thePos
-		// unchanged.
-		Kitchen.s_Instance.myState = int.Parse(thePos.ToString());
+		// The position is stored as the kitchen state.
+		Kitchen.s_Instance.myState = thePos;
 	}
 	
 	public void ShowBoard() {

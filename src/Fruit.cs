@@ -143,7 +143,6 @@ public partial class Fruit : MonoBehaviour {
 	}
 	
 	public void VentKill(Transform theTrans) {
-		MoveToPosition mtp = GetComponent<MoveToPosition>();
 	}
 	
 	public void RecordKill() {

@@ -147,8 +147,7 @@ public partial class Microwave : MonoBehaviour {
 	public void ScoreNuke( int nukeMultiplier ) {
 		// update the score and other things
 		AudioManager.s_Instance.Play( sfx_Nuke );
-		// The parse round-trip yields nukeMultiplier unchanged.
-		DataManager.s_Instance.pointsToNuke = int.Parse(nukeMultiplier.ToString());
+		DataManager.s_Instance.pointsToNuke = nukeMultiplier;
 		dbManager.instance.PostMessage("CheckIfSafeHouseExists");
 	}
 	

@@ -184,7 +184,7 @@ public class Mode_Zen_Fruit : MonoBehaviour
 
         // This only applies when the fruit came from the blender; it snaps to that blender's
         // second ingredient slot before moving onto the board.
-        if (transform.transform.parent != null && transform.parent.GetComponent<Mode_Zen_Blender>())
+        if (transform.parent != null && transform.parent.GetComponent<Mode_Zen_Blender>())
         {
             transform.localPosition = transform.parent.GetComponent<Mode_Zen_Blender>().myIngredient2pos.localPosition;
 
@@ -321,7 +321,7 @@ public class Mode_Zen_Fruit : MonoBehaviour
 
     public void PlayFruitAudio()
     {
-        Int32 rndFruitSpeak = UnityEngine.Random.Range(0, voBalloonEnter.Length);
+        int rndFruitSpeak = UnityEngine.Random.Range(0, voBalloonEnter.Length);
         currAudioClip = Resources.Load(voBalloonEnter[rndFruitSpeak], typeof(AudioClip)) as AudioClip;
         FruitRandomizer.FruitSpeak(SoundVenue.Zen, currAudioClip, Mode_Zen.s_Instance.gameObject, false, 0.0f, mySprite); 
     }
@@ -330,7 +330,7 @@ public class Mode_Zen_Fruit : MonoBehaviour
     {
         if (!mouthMove)
         {
-            Int32 rndFruitSpeak = UnityEngine.Random.Range(0, voWelcomeResponse.Length);
+            int rndFruitSpeak = UnityEngine.Random.Range(0, voWelcomeResponse.Length);
             currAudioClip = Resources.Load(voWelcomeResponse[rndFruitSpeak], typeof(AudioClip)) as AudioClip;
             FruitRandomizer.FruitSpeak(SoundVenue.Zen, currAudioClip, Mode_Zen.s_Instance.gameObject, false, 0.1f, mySprite);
         }

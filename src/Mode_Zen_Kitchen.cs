@@ -82,7 +82,7 @@ public class Mode_Zen_Kitchen : MonoBehaviour
         theContainer.AddTimer("KitchenKnockEvent", 1.0f, true, false, KnockStart);
         
         // Calls OnIntervalComplete at intervals drawn from 3 to 7 seconds.
-        utIntervalTimer utITimer = theContainer.AddIntervalTimer("Kitchen.Init_Kitchen00", new float[]{3,7}, true, OnIntervalComplete);      
+        theContainer.AddIntervalTimer("Kitchen.Init_Kitchen00", new float[]{3,7}, true, OnIntervalComplete);      
     }
     
     //start game/game config stuff

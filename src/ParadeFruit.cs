@@ -49,7 +49,7 @@ public class ParadeFruit : MonoBehaviour
         
         // Subtracting 0.0001 keeps the floored index below Length, so every entry can be picked
         // with equal odds.
-        currAudioClip =  Resources.Load( voMyTalk[Mathf.FloorToInt( Random.Range( 0.0f, (float)voMyTalk.Length - 0.0001f ) )], typeof( AudioClip ) ) as AudioClip;
+        currAudioClip =  Resources.Load( voMyTalk[Mathf.FloorToInt( Random.Range( 0.0f, voMyTalk.Length - 0.0001f ) )], typeof( AudioClip ) ) as AudioClip;
         AudioManager.Play2DAudio( AudioManager.VoiceAudio, "ParadeFruit", currAudioClip, false );
         
         while( AudioManager.VoiceAudio.isPlaying )

@@ -210,7 +210,7 @@ public class Results : MonoBehaviour
         // Shots are hits plus misses. The zero check avoids dividing by zero. For example, 3 hits
         // and 1 miss gives Accuracy 75%.
         float shots = ApplicationModel.MONKEYDRAMA_HIT_ORANGE_AVATAR_COUNTER + ApplicationModel.MONKEYDRAMA_MISS_ORANGE_AVATAR_COUNTER;
-        accuracy.Text = "Accuracy " + ( shots > 0.0f ? ((float)(ApplicationModel.MONKEYDRAMA_HIT_ORANGE_AVATAR_COUNTER) / shots * 100.0f) : 0.0f ) + "%";
+        accuracy.Text = "Accuracy " + ( shots > 0.0f ? (ApplicationModel.MONKEYDRAMA_HIT_ORANGE_AVATAR_COUNTER / shots * 100.0f) : 0.0f ) + "%";
 
 		// The score is only reported to the leaderboard when the local user is authenticated.
 		if( UnityEngine.Social.localUser.authenticated )

@@ -71,7 +71,7 @@ public class Timer : MonoBehaviour
         {
             oldTMins = tMins;
             // The test only runs on the frame the minute count changes.
-            if( tMins == 0.0f)
+            if( tMins == 0 )
             {
                 if( tSecs == 0 )
                 {
@@ -81,7 +81,7 @@ public class Timer : MonoBehaviour
             }
         }
         
-        gameTimeHUD.Text = ""+string.Format("{0}:{1:00}", tMins, tSecs);
+        gameTimeHUD.Text = string.Format("{0}:{1:00}", tMins, tSecs);
     }
 
     public void Init()

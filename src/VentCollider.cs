@@ -24,8 +24,7 @@ public class VentCollider : MonoBehaviour
     {
         yield return new WaitForSeconds( theDelay );
         
-        Animation anim;
-        anim = myCam.animation;
+        Animation anim = myCam.animation;
         
  		AudioManager.Play2DAudio( AudioManager.EffectsAudio, "VentWhistle", null, false );
 		VoiceOverVolumeController.s_Instance.StartModulation( 0.5f, 1.0f, TimingManager.SecPerMeasure * 4.3f );

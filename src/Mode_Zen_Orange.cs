@@ -176,7 +176,7 @@ public partial class Mode_Zen_Orange : MonoBehaviour
                 {
                     Mode_Zen.s_Instance.activeFruitLayers.RemoveAt(Mode_Zen.s_Instance.activeFruitLayers.LastIndexOf(fruitToRespond.gameObject.layer));
                 }
-                else if (fruitToRespond.gameObject.layer == 24)
+                else if (fruitToRespond.gameObject.layer == LayerMask.NameToLayer("ZenFruitKill"))
                 {
                     for (int i = 0; i < Mode_Zen.s_Instance.activeFruitLayers.Count; i++)
                     {
